@@ -1,0 +1,21 @@
+public class GameMode
+{
+    public const int MODE_COUNT = 2;
+    public const int MODE_CAREER = 0;
+    public const int MODE_CHALLENGE = 1;
+
+    /// <summary>
+    /// Static, so the mode chosen on the menu carries into the next scene.
+    /// </summary>
+    static int currentMode = MODE_CAREER;
+
+    public static int getMode()
+    {
+        return currentMode;
+    }
+
+    public static void setMode(int mode)
+    {
+        currentMode = mode;
+    }
+}
