@@ -372,7 +372,7 @@ public class UserScore : MonoBehaviour
 		}
 		
 		// In timed mode a hole in one adds 10 seconds, a bull eye 3; other scoring shots add 0.
-		if(GameMode.getMode() == GameMode.MODE.TIME_ATTAST){
+		if(GameMode.getMode() == (int)GameMode.MODE.TIME_ATTAST){
 			if (isHoleInOne)
 			{
 				timeBonus = timeBonusHoleInOne;
