@@ -37,6 +37,11 @@ public class Field
 		return targetPosition;
 	}
 
+	public string getSurfaceName()
+	{
+		return surfaceName;
+	}
+
 	public float getWindPower()
 	{
 		return windPower;
