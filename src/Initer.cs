@@ -380,6 +380,8 @@ public class Initer:MonoBehaviour
 						BonusScore.enabled=false;
 						ScoreNum.hide();
 						uiScore.hide();
+						// Play on at normal speed: PLAY_SCORE left TIME_SCALE at 0, which resume restores.
+						GlobalDefine.TIME_SCALE = 1;
 						uiCtrl.retry_pauseUi();
 						BT_next.active=true;
 					}
