@@ -279,4 +279,52 @@ public class PlayTests
 		host.Drag(240, 100, 240, 400, 0.9f);
 		Assert.Equal(PlayState.State.PLAY_MOVE, PlayState.getState());
 	}
+
+	[Fact]
+	public void HelpRunsTheTutorialOnTheFirstCourseAndEndsOnItsMainMenuButton()
+	{
+		Prefs.Fresh();
+		GameData.saveFirstInGameFalse();
+		Host host = new Host();
+		host.Start();
+		host.Wait(6.5f);
+		host.Tap(385, 160);
+		host.Wait(4.5f);
+		Assert.Equal(GameLevel.GAME_LEVEL_SCENE_1, Application.loadedLevel);
+		Assert.Contains("\"Let's prepare.\"", host.Screen());
+		host.Tap(240, 300);
+		host.Wait(3f);
+		host.Drag(100, 600, 300, 600, 0.3f);
+		Play.Flick(host);
+		host.Wait(2f);
+		// A tap ends the tilt hint.
+		host.Tap(240, 600);
+		Play.Until(host, PlayState.State.PLAY_SCORE);
+		host.Wait(0.5f);
+		Assert.Contains("texture BT_MainMenu", host.Screen());
+		// A tap elsewhere does not end it.
+		host.Tap(240, 600);
+		Assert.Equal(PlayState.State.PLAY_SCORE, PlayState.getState());
+		host.Tap(240, 230);
+		host.Wait(0.1f);
+		Assert.Equal(GameLevel.GAME_LEVEL_START, Application.loadedLevel);
+		Assert.Equal(1f, Time.timeScale);
+		Prefs.Reload();
+		Assert.False(GameData.isFirstStartGame);
+	}
+
+	[Fact]
+	public void ADragInTheUpperHalfTurnsTheCameraAndTheFlickAimsByIt()
+	{
+		Host host = Play.Start(GameMode.MODE_CAREER);
+		Transform view = Camera.main.transform;
+		float yaw = view.rotation.eulerAngles.y;
+		host.Drag(100, 600, 400, 600, 0.3f);
+		Assert.Equal(PlayState.State.PLAY_FLICK, PlayState.getState());
+		float turned = view.rotation.eulerAngles.y;
+		Assert.InRange((turned - yaw + 360) % 360, 45f, 60f);
+		Play.Flick(host);
+		Vector3 v = GameObject.Find("Ball").rigidbody.velocity;
+		Assert.Equal(turned, (Mathf.Rad2Deg * (float)System.Math.Atan2(v.x, v.z) + 360) % 360, 1);
+	}
 }
