@@ -55,10 +55,7 @@ public static partial class Scenes
 		select.exp_exp = Picture("exp_exp", select.exp_bar, 0, 0, 0, 14);
 		select.exp_exp.transform.position = new Vector3(180f / 480, 163f / 800, 0);
 		select.lockText = Kit.Text("lockText", null, 150, 130).gameObject;
-		select.TT_Back_Normal = Kit.Tex("TT_Back_Normal");
-		select.TT_Back_Pressed = Kit.Tex("TT_Back_Pressed");
-		select.TT_OK_Normal = Kit.Tex("TT_OK_Normal");
-		select.TT_OK_Pressed = Kit.Tex("TT_OK_Pressed");
+		NamedTextures(select);
 		select.BT_Back = Kit.Gui("BT_Back", null, select.TT_Back_Normal, 20, 20, 140, 70);
 		select.BT_OK = Kit.Gui("BT_OK", null, select.TT_OK_Normal, 320, 20, 140, 70);
 	}
@@ -69,18 +66,7 @@ public static partial class Scenes
 		GameObject go = Kit.Obj("GUI_OptionScene", null);
 		MenuAudio(go);
 		GUI_OptionScene options = go.AddComponent<GUI_OptionScene>();
-		options.TT_button_on_normal = Kit.Tex("TT_button_on_normal");
-		options.TT_button_on_pressed = Kit.Tex("TT_button_on_pressed");
-		options.TT_button_off_normal = Kit.Tex("TT_button_off_normal");
-		options.TT_button_off_pressed = Kit.Tex("TT_button_off_pressed");
-		options.TT_music_on = Kit.Tex("TT_music_on");
-		options.TT_music_off = Kit.Tex("TT_music_off");
-		options.TT_sound_on = Kit.Tex("TT_sound_on");
-		options.TT_sound_off = Kit.Tex("TT_sound_off");
-		options.TT_reset_normal = Kit.Tex("TT_reset_normal");
-		options.TT_reset_pressed = Kit.Tex("TT_reset_pressed");
-		options.TT_back_normal = Kit.Tex("TT_back_normal");
-		options.TT_back_pressed = Kit.Tex("TT_back_pressed");
+		NamedTextures(options);
 		// Each on/off pair sits side by side; the script trims 20 px off each where they meet.
 		options.image_music = Kit.Gui("image_music", null, options.TT_music_on, 40, 600, 160, 80);
 		options.BT_music_on = Kit.Gui("BT_music_on", null, options.TT_button_on_pressed, 220, 600, 110, 80);
@@ -106,8 +92,7 @@ public static partial class Scenes
 		GameObject go = Kit.Obj("GUI_LeaderboardsScene", null);
 		MenuAudio(go);
 		GUI_LeaderboardsScene boards = go.AddComponent<GUI_LeaderboardsScene>();
-		boards.TT_Back_Normal = Kit.Tex("TT_Back_Normal");
-		boards.TT_Back_Pressed = Kit.Tex("TT_Back_Pressed");
+		NamedTextures(boards);
 		boards.BT_Back = Kit.Gui("BT_Back", null, boards.TT_Back_Normal, 20, 720, 120, 60);
 		// The script makes these buttons' clips.
 		boards.BT_Career = Picture("BT_Career", null, 120, 560, 240, 80);
