@@ -26,7 +26,8 @@ public static partial class Scenes
 
 		GameObject flag = Kit.Obj("Flag", null);
 		flag.AddComponent<Renderer>();
-		GameObject vane = Kit.Obj("Vane", null);
+		// The wind vane is placed in front of the camera and moves with it.
+		GameObject vane = Kit.Obj("Vane", cameraObject);
 		vane.AddComponent<Renderer>();
 		GameObject buddy = Kit.Obj("Buddy", null);
 		buddy.AddComponent<Renderer>();

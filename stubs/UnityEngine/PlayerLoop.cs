@@ -123,7 +123,8 @@ namespace UnityEngine
 		/// <summary>Awake, once, for the scripts of an active object.</summary>
 		internal static void Wake(GameObject go)
 		{
-			if (!go.active || go.isPrefab || go.destroyed)
+			// A scene being built is woken whole once it stands.
+			if (!go.active || go.isPrefab || go.destroyed || building)
 			{
 				return;
 			}
