@@ -131,7 +131,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float time;
+		float time;
 		bool playing;
 		bool paused;
 
