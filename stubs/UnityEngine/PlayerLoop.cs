@@ -271,7 +271,7 @@ namespace UnityEngine
 
 			foreach (Object o in destroyQueue.ToArray())
 			{
-				DestroyImmediate(o);
+				Object.DestroyImmediate(o);
 			}
 			destroyQueue.Clear();
 			backKey = false;
@@ -280,8 +280,6 @@ namespace UnityEngine
 				LoadNow(pendingLevel);
 			}
 		}
-
-		static void DestroyImmediate(Object o) { Object.DestroyImmediate(o); }
 
 		static void StartNew()
 		{
