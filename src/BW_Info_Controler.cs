@@ -14,6 +14,7 @@ public class BW_Info_Controler : MonoBehaviour {
 	    // Panels register from their Start. This Awake must have run by then, or addListener finds
 	    // no array.
 	    infos = new BW_Infomations[INFOS_MAX_NUMBER];
+	    infosTail = 0;
 		name = INFO_CONTROLER_NAME;
 	}
 	public static void addListener (BW_Infomations newInfo){

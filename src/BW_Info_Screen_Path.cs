@@ -129,7 +129,8 @@ public class BW_Info_Screen_Path : MonoBehaviour {
 			return (num+1)%POINTS_COUNT;
 		}
 		public void push(Vector2 point){
-			if(!isEmpty() && Vector2.Distance(point,points[_tail]) < MIN_POINTS_STEP){
+			// The step is measured from the last stored point, the slot before the tail.
+			if(!isEmpty() && Vector2.Distance(point,points[(_tail+POINTS_COUNT-1)%POINTS_COUNT]) < MIN_POINTS_STEP){
 				return;
 			}
 			points[_tail] = point;

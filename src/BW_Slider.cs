@@ -209,8 +209,8 @@ public class BW_Slider {
 			lengthPos.y = lengthTitlePos.y + lengthTitlePos.height;
 			cancelSliderPos.y = sliderPos.y + sliderPos.height - cancelSliderPos.height;
 			
-			//if the height is big enough
-			if(position.x + GUI_TITLE_WIDTH < Screen.height){
+			//if the width is big enough
+			if(position.x + GUI_TITLE_WIDTH < Screen.width){
 				posTmp = titlePos.x + titlePos.width;
 				cancelSliderPos.x = posTmp;
 				posTmp = posTmp;

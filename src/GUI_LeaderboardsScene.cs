@@ -576,9 +576,10 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	}
 	/// <summary>
 	/// Career and challenge lists return to course choice, and the other lists return to the main
-	/// buttons.
+	/// buttons. A new stamp drops the delays still pending from the way in.
 	/// </summary>
 	void listMoveOut() {
+		leaderBoardsTimeStamp++;
 		lists.animation.Play("lists_move_out");
 		setState(LeaderBoardsState.MOVE_OUT);
 		if (listIndex == LeaderBoardsListIndex.CAREER || listIndex == LeaderBoardsListIndex.CHALLENGE) {
@@ -964,6 +965,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 		listHolding = true;
 		listVelocity = 0;
 		listAccelerate = 0;
+		listDeltaPos = Vector2.zero;
 	}
 	/// <summary>
 	/// Starts inertia from the last Moved delta, which is held in listDeltaPos. Upward speed is

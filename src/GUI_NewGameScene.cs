@@ -233,10 +233,9 @@ public class GUI_NewGameScene : MonoBehaviour {
 				hideFinger ();
 				Touch touch = Input.touches [0];
 				bool isMethod = false;
-				// The first result is overwritten, so only a touch on OK keeps the swipe from
-				// running; a touch on Back still reaches touchMove.
+				// A touch on Back or OK keeps the swipe from running; both buttons still see it.
 				isMethod = buttonBehaviour (touch, BT_Back, ref backPressed, backPress, backNormal, backClick);
-				isMethod = buttonBehaviour (touch, BT_OK, ref startPressed, startPress, startNormal, startClick);					
+				isMethod |= buttonBehaviour (touch, BT_OK, ref startPressed, startPress, startNormal, startClick);					
 				
 				if (!isMethod) {
 					touchMove (touch);
@@ -341,20 +340,16 @@ public class GUI_NewGameScene : MonoBehaviour {
 				touchFingerMoved = false;
 				float endPosition = touch.position.x;
 				float distane = Mathf.Abs (endPosition - startPosition);
-				// Doubled distance, so a release switches earlier than the drag check: at 480 px,
-				// 37 px gives alpha below 0.2.
-				float alpha = 0.5f - 2*distane / Screen.width;
-				// Direction here comes from distance only, not from the sign of the drag, so any
-				// long release picks the next stage.
-				if (alpha < 0.2f) {
+				// As while dragging, a release to the left picks the next stage and to the right
+				// the previous one.
+				if (endPosition < startPosition) {
 						nextIndex = GameLevel.getSceneIndex (backgroundIndex + 1);
 				} else {
 						nextIndex = GameLevel.getSceneIndex (backgroundIndex - 1);
 				}
 
-				// A second threshold on a fixed 480 px: the index changes only past 240 px of
-				// travel.
-				if (Mathf.Abs(touch.position.x-startPosition)/480f>0.5f)
+				// The index changes only past half the screen width of travel.
+				if (distane/Screen.width>0.5f)
 					backgroundIndex = nextIndex;
 
 				background_front.guiTexture.texture = TT_Background [backgroundIndex];

@@ -102,16 +102,20 @@ public class GUI_OptionScene : MonoBehaviour {
 							break;	
 						case TouchPhase.Moved:	
 							// Moving off the button restores its normal look, so a release outside
-							// does no click.
+							// does no click. Only a change of look plays the click sound.
 							if(inArea(touch,BT_resetData)){
-								resetPressed();
-							}else{
+								if(BT_resetData.guiTexture.texture != TT_reset_pressed){
+									resetPressed();
+								}
+							}else if(BT_resetData.guiTexture.texture != TT_reset_normal){
 								resetNormal();
 							}
 							
 							if(inArea(touch,BT_back)){
-								backPressed();
-							}else{
+								if(BT_back.guiTexture.texture != TT_back_pressed){
+									backPressed();
+								}
+							}else if(BT_back.guiTexture.texture != TT_back_normal){
 								backNormal();
 							}
 							break;			

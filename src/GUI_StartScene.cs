@@ -300,7 +300,7 @@ public class GUI_StartScene : MonoBehaviour {
     }
 
     bool ChallengePress() {
-        if (!BT_Career.animation.IsPlaying("ChallengePress"))
+        if (!BT_Challenge.animation.IsPlaying("ChallengePress"))
         {
             CT_audio.playButtonPressed();
             BT_Challenge.animation.Play("ChallengePress");
@@ -310,7 +310,7 @@ public class GUI_StartScene : MonoBehaviour {
     }
 
     bool optionPress() {
-        if (!BT_Career.animation.IsPlaying("optionPress"))
+        if (!BT_Option.animation.IsPlaying("optionPress"))
         {
             CT_audio.playButtonPressed();
             BT_Option.animation.Play("optionPress");
@@ -365,7 +365,7 @@ public class GUI_StartScene : MonoBehaviour {
     }
 
     bool ChallengeNormal() {
-        if (!BT_Career.animation.IsPlaying("ChallengeClick"))
+        if (!BT_Challenge.animation.IsPlaying("ChallengeClick"))
         {
             CT_audio.playButtonUnpressed();
             BT_Challenge.animation.Play("ChallengeClick");
@@ -375,7 +375,7 @@ public class GUI_StartScene : MonoBehaviour {
     }
 
     bool optionNormal() {
-        if (!BT_Career.animation.IsPlaying("optionClick"))
+        if (!BT_Option.animation.IsPlaying("optionClick"))
         {
             CT_audio.playButtonUnpressed();
             BT_Option.animation.Play("optionClick");
@@ -434,7 +434,7 @@ public class GUI_StartScene : MonoBehaviour {
     }
 
     bool ChallengeClick() {
-        if (!BT_Career.animation.IsPlaying("ChallengeClick"))
+        if (!BT_Challenge.animation.IsPlaying("ChallengeClick"))
         {
             CT_audio.playButtonUnpressed();
             BT_Challenge.animation.Play("ChallengeClick");
@@ -448,7 +448,7 @@ public class GUI_StartScene : MonoBehaviour {
     }
 
     bool optionClick() {
-        if (!BT_Career.animation.IsPlaying("optionClick"))
+        if (!BT_Option.animation.IsPlaying("optionClick"))
         {
             CT_audio.playButtonUnpressed();
             BT_Option.animation.Play("optionClick");

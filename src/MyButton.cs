@@ -67,10 +67,12 @@ public class MyButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Disabled buttons show the pressed texture and inset and ignore input.
+	/// Disabled buttons show the pressed texture and inset and ignore input. The insets are
+	/// recorded first, in case Start has not run yet.
 	/// </summary>
 	public void setEnable(bool enable)
 	{
+		init();
 		if(this.isEnable != enable)
 		{
 			isEnable = enable;	

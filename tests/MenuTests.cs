@@ -123,6 +123,11 @@ public class MenuTests
 		Assert.Equal(4 + 1, Application.loadedLevel);
 
 		host = StageSelect(GameMode.MODE_CAREER);
+		// A quick swipe, released before a move switched the course, goes the way it was swiped.
+		host.Drag(100, 450, 400, 450, 0.03f);
+		Assert.Equal("TT_Title_Number[3]", Get("title_number").guiTexture.texture.name);
+		host.Drag(400, 450, 100, 450, 0.03f);
+		Assert.Equal("TT_Title_Number[0]", Get("title_number").guiTexture.texture.name);
 		host.Tap(90, 55);
 		host.Wait(1.1f);
 		Assert.Equal(0, Application.loadedLevel);
@@ -245,6 +250,12 @@ public class MenuTests
 		float released = list.position.y;
 		host.Wait(0.5f);
 		Assert.True(list.position.y > released && released > 0.86f);
+		// A tap in the list stops the glide, and its lift does not start it again.
+		host.Drag(240, 300, 240, 310, 0.1f);
+		host.Tap(240, 300);
+		float stopped = list.position.y;
+		host.Wait(0.5f);
+		Assert.Equal(stopped, list.position.y, 4);
 
 		// Ten bars 0.105 apart in a list 0.93 high: 0.12 of scroll.
 		host.Drag(240, 100, 240, 600, 0.2f);
