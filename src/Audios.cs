@@ -162,6 +162,7 @@ public class Audios : MonoBehaviour
 						objectEnvironment.audio.clip = audioEnvironment_Countryside;
 						break;
 					case "Scene_02_GKSM":
+						objectEnvironment.audio.clip = audioEnvironment;
 						break;
 					case "Scene_03_RDFQ":
 						objectEnvironment.audio.clip = audioEnvironment_Beach;
@@ -374,12 +375,13 @@ public class Audios : MonoBehaviour
 
 	/// <summary>
 	/// Records which music objects were playing before pausing them. turnOnMusic resumes only those
-	/// objects, so music that was already stopped stays stopped.
+	/// objects, so music that was already stopped stays stopped. Called again while off, it keeps
+	/// what the first call recorded.
 	/// </summary>
 	public void turnOffMusic ()
 	{
-		isMusicMenuPlaying = objectMusicMenu.audio.isPlaying;
-		isMusicSceneEntrancePlaying = objectMusicSceneEntrance.audio.isPlaying;
+		isMusicMenuPlaying = objectMusicMenu.audio.isPlaying || !isOnMusic && isMusicMenuPlaying;
+		isMusicSceneEntrancePlaying = objectMusicSceneEntrance.audio.isPlaying || !isOnMusic && isMusicSceneEntrancePlaying;
 		if (isMusicMenuPlaying)
 		{
 			objectMusicMenu.audio.Pause ();
@@ -412,15 +414,16 @@ public class Audios : MonoBehaviour
 
 	/// <summary>
 	/// Records which effect objects were playing before pausing them, so turnOnEffect can resume
-	/// exactly those. Button press sounds are not tracked and are left alone.
+	/// exactly those. Button press sounds are not tracked and are left alone. Called again while
+	/// off, it keeps what the first call recorded.
 	/// </summary>
 	public void turnOffEffect ()
 	{
-		isEnvironmentPlaying = objectEnvironment.audio.isPlaying;
-		isFlickBallPlaying = objectFlickBall.audio.isPlaying;
-		isScoreLevelPlaying = objectScoreLevel.audio.isPlaying;
-		isTargetPlaying = objectTarget.audio.isPlaying;
-		isCountDownPlaying = objectCountDown.audio.isPlaying;
+		isEnvironmentPlaying = objectEnvironment.audio.isPlaying || !isOnEffect && isEnvironmentPlaying;
+		isFlickBallPlaying = objectFlickBall.audio.isPlaying || !isOnEffect && isFlickBallPlaying;
+		isScoreLevelPlaying = objectScoreLevel.audio.isPlaying || !isOnEffect && isScoreLevelPlaying;
+		isTargetPlaying = objectTarget.audio.isPlaying || !isOnEffect && isTargetPlaying;
+		isCountDownPlaying = objectCountDown.audio.isPlaying || !isOnEffect && isCountDownPlaying;
 		if (isEnvironmentPlaying)
 		{
 			objectEnvironment.audio.Pause ();

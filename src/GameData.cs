@@ -113,6 +113,7 @@ public class GameData {
 		saveCurUnlockScore();
 		saveCurUnlockScoreTotal();
 		saveNewMethod();
+		saveScore();
 		readMusic ();
 		readSound ();
 		PlayerPrefs1.Flush();

@@ -69,7 +69,7 @@ public class GolfBallControler : MonoBehaviour {
 		public const int MAX_QUEEN_COUNT = 16;
 		public const float MAX_QUEEN_COUNT_REFLECTOR = 1/16f;
 
-		private const int BIT_MAX_COUNT = ~(MAX_QUEEN_COUNT + 1);
+		private const int BIT_MAX_COUNT = MAX_QUEEN_COUNT - 1;
 		public Vector3[] accelerates = new Vector3[MAX_QUEEN_COUNT];
 		public Vector3 sum;
 		public Vector3 average;

@@ -291,8 +291,8 @@ public class Initer:MonoBehaviour
 						}
 					}
 					// Mouse version of the touch branch above, using the same 400-unit height
-					// limit.
-					if(Input.GetMouseButton (0)){
+					// limit. The frame of the release counts too, so the button-up is seen.
+					if(Input.GetMouseButton (0) || Input.GetMouseButtonUp(0)){
 						if(Input.mousePosition.y > 400f*GlobalDefine.SCREEN_SCALE_HEIGHT)
 						{
 							ballCtrl.enabled=true;
@@ -399,7 +399,9 @@ public class Initer:MonoBehaviour
 						BonusScore.enabled=false;
 						ScoreNum.hide();
 						uiScore.hide();
+						GlobalDefine.TIME_SCALE = 1;
 						uiCtrl.retry_pauseUi();
+						BT_next.active=true;
 					}
 					break;
 				}

@@ -21,6 +21,7 @@ public class Level
 	
 	Field currentField_challenge;
 	Field lastField_challenge;
+	Field nextField_challenge;
 	int unlockScore;
 	public int unlockScoreInTime;
 	bool isUnLock;
@@ -230,15 +231,20 @@ public class Level
 		}
 		
 		// In challenge mode fields never run out, because each one is drawn at random and may
-		// repeat.
+		// repeat. A field drawn for a preview is kept, and it is the one played next.
+		if(nextField_challenge == null)
+		{
+			nextField_challenge = getNextFieldChallengeImp();
+		}
 		if(isFieldUp)
 		{
 			lastField_challenge = currentField_challenge;
-			currentField_challenge = getNextFieldChallengeImp();
+			currentField_challenge = nextField_challenge;
+			nextField_challenge = null;
 			return currentField_challenge;
 		}
 
-		return getNextFieldChallengeImp();
+		return nextField_challenge;
 		
 	}
 	

@@ -107,8 +107,10 @@ public class UIController : MonoBehaviour
 
 	public void exit()
 	{
-		// Unlike pause and resume, this calls currentActivity without a null check.
-		currentActivity.Call("internalHideFeatureView");
+		if (currentActivity != null)
+		{
+			currentActivity.Call("internalHideFeatureView");
+		}
 		Time.timeScale = 1;
 		AudioController.stopAllSounds();
 		GameLevel.backToStart();

@@ -83,8 +83,8 @@ public class UIResult_ProcessBar : MonoBehaviour {
 		if (GameLevel.getSceneIndex(GameLevel.level) == GameData.unlockedCareerScene)
 		{
 			// Unlocks only in the round that crosses the threshold: the total now exceeds it, and
-			// before this round it was below it.
-			if (curScore > unlockScore && curScore - roundScore < unlockScore)
+			// before this round it did not.
+			if (curScore > unlockScore && curScore - roundScore <= unlockScore)
 			{
 				unlockText.text = "Next scene unlocked!";
 				GameData.setUnlockedScene(GameData.unlockedCareerScene+1);

@@ -194,6 +194,7 @@ public class UserScore : MonoBehaviour
 		isBullEye = false;
 		isHoleInOne = false;
 		isFirstOnGround = false;
+		dropPointLevel = 0;
 		
 
 		float _windPower = LevelManager.getCurrentLevel().getCurrentField().getWindPower()*10;
@@ -276,6 +277,10 @@ public class UserScore : MonoBehaviour
 		case ScoreLevel.ScoreBrilliant:
 			// Brilliant jumps to 5, not 4, so a bull-eye drop point pays extra.
 			dropPointLevel = 5;
+			break;
+		case ScoreLevel.ScoreHoleInOne:
+			// 10 * 100 = 1000, the bonus a hole in one gets after a missed drop.
+			dropPointLevel = 10;
 			break;
 		default:
 			dropPointLevel = 0;

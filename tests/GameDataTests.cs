@@ -55,5 +55,11 @@ public class GameDataTests
 		GameData.saveData();
 		Prefs.Reload();
 		Assert.Equal(650, GameData.getScore(1, 5, 6));
+
+		// Saving everything saves the scores too.
+		GameData.insertScores(0, 6, 777);
+		GameData.saveAllDate();
+		Prefs.Reload();
+		Assert.Equal(777, GameData.getScore(0, 6, 0));
 	}
 }

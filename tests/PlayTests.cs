@@ -43,6 +43,23 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void LeaningTheDeviceInFlightSteersTheBallSideways()
+	{
+		Vector3[] stops = new Vector3[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Host host = Play.Start(GameMode.MODE_CAREER);
+			host.Tilt(0, i == 0 ? 0.6f : -0.6f, 0);
+			Play.Flick(host);
+			Play.Until(host, PlayState.State.PLAY_SCORE);
+			stops[i] = GameObject.Find("Ball").transform.position;
+			host.Tilt(0, 0, -1);
+		}
+		// The same flick leaned either way: the readings steer at full strength, not a sixteenth.
+		Assert.True(Vector3.Distance(stops[0], stops[1]) > 0.3f);
+	}
+
+	[Fact]
 	public void ChallengeClockRunsWhileAFlickIsAwaitedAndEndsTheRoundAtZero()
 	{
 		Host host = Play.Start(GameMode.MODE_CHALLENGE);
@@ -141,21 +158,26 @@ public class PlayTests
 	[Fact]
 	public void ResultUnlocksTheNextCourseWhenTheTotalCrossesItsScoreAndNextLoadsIt()
 	{
-		Prefs.Fresh();
-		GameData.saveFirstInGameFalse();
-		GameData.SetInt("Scene_01_TYFQ_totalScore_career", 39000);
-		GameData.saveData();
-		Host host = Play.Load(GameMode.MODE_CAREER);
-		for (int shot = 1; shot <= 6; shot++)
+		Host host = null;
+		// From below the score, or from exactly on it, this round's total crosses it.
+		foreach (int total in new[] { 40000, 39000 })
 		{
-			Play.Shot(host);
+			Prefs.Fresh();
+			GameData.saveFirstInGameFalse();
+			GameData.SetInt("Scene_01_TYFQ_totalScore_career", total);
+			GameData.saveData();
+			host = Play.Load(GameMode.MODE_CAREER);
+			for (int shot = 1; shot <= 6; shot++)
+			{
+				Play.Shot(host);
+			}
+			Play.Until(host, PlayState.State.PLAY_RESULT);
+			host.Wait(2f);
+			Assert.Contains("text processBarText \"Next scene unlocked!\"", host.Screen());
+			Assert.Contains("texture nextButton [nextButton_normal]", host.Screen());
+			Assert.Equal(1, GameData.unlockedCareerScene);
+			Assert.Equal(SceneData.UnlockScoreInScene[1], GameData.curUnlockScoreTotal);
 		}
-		Play.Until(host, PlayState.State.PLAY_RESULT);
-		host.Wait(2f);
-		Assert.Contains("text processBarText \"Next scene unlocked!\"", host.Screen());
-		Assert.Contains("texture nextButton [nextButton_normal]", host.Screen());
-		Assert.Equal(1, GameData.unlockedCareerScene);
-		Assert.Equal(SceneData.UnlockScoreInScene[1], GameData.curUnlockScoreTotal);
 
 		int round = Play.Find<UserScore>("Ball").getRoundScore();
 		System.IO.TextWriter console = System.Console.Out;
@@ -262,6 +284,17 @@ public class PlayTests
 		host.Wait(0.3f);
 		Play.Flick(host);
 		Assert.DoesNotContain("sound ", host.Screen());
+
+		// Music turned off and on again at run time resumes what was playing, whatever played between.
+		GameData.saveSound(true);
+		host.Start(GameLevel.GAME_LEVEL_SCENE_1);
+		host.Wait(0.5f);
+		Audios audios = Play.Find<Audios>("Audios");
+		audios.turnOffMusic();
+		AudioController.playSound(AUDIO_NAME.ButtonPress);
+		Assert.DoesNotContain("sound objectMusicSceneEntrance", host.Screen());
+		audios.turnOnMusic();
+		Assert.Contains("sound objectMusicSceneEntrance [audioMusic_SceneEntrance_Countryside]", host.Screen());
 	}
 
 	[Fact]

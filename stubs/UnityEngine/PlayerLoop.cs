@@ -26,7 +26,8 @@ namespace UnityEngine
 		/// <summary>The input of the coming frame, set by the host.</summary>
 		public static Touch[] touches = new Touch[0];
 		public static bool backKey;
-		public static Vector3 acceleration = new Vector3(0, -1, 0);
+		/// <summary>In g; the device starts lying flat, face up, the pose the game steers from.</summary>
+		public static Vector3 acceleration = new Vector3(0, 0, -1);
 		/// <summary>Told of each scene load, with its index and name.</summary>
 		public static Action<int, string> onLevelLoaded;
 
