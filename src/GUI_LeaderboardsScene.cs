@@ -824,7 +824,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	/// 2) starts 0.167 s after the first.
 	/// </summary>
 	private void packageButtonAnimation (GameObject button, int index) {
-		AnimationClip clip = new AnimationClip();;
+		AnimationClip clip = new AnimationClip();
 		AnimationCurve curveX;
 
 		AnimationCurve curveY = new AnimationCurve (
@@ -888,7 +888,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	/// from x - 1, and the right clips slide towards or from x + 1.
 	/// </summary>
 	public void packageSceneButtonAnimation (GameObject button, int index) {
-		AnimationClip clip = new AnimationClip();;
+		AnimationClip clip = new AnimationClip();
 		AnimationCurve curveX;
 		AnimationCurve curveY = new AnimationCurve (
 			new Keyframe (0.0f,  button.transform.position.y)
@@ -1035,7 +1035,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	/// before a list can be built.
 	/// </summary>
 	private void Start () {
-		CT_audio = gameObject.GetComponent<AudioControler>() as AudioControler;
+		CT_audio = gameObject.GetComponent<AudioControler>();
 		CT_audio.playBackground();
 		leaderBoardsTimeStamp++;
 		ListInfomation.init();

@@ -232,12 +232,11 @@ public class GUI_NewGameScene : MonoBehaviour {
 			if (Input.touchCount > 0) {
 				hideFinger ();
 				Touch touch = Input.touches [0];
-				bool isMethod = false;
 				// A touch on Back or OK keeps the swipe from running; both buttons still see it.
-				isMethod = buttonBehaviour (touch, BT_Back, ref backPressed, backPress, backNormal, backClick);
-				isMethod |= buttonBehaviour (touch, BT_OK, ref startPressed, startPress, startNormal, startClick);					
+				bool isOnButton = buttonBehaviour (touch, BT_Back, ref backPressed, backPress, backNormal, backClick);
+				isOnButton |= buttonBehaviour (touch, BT_OK, ref startPressed, startPress, startNormal, startClick);					
 				
-				if (!isMethod) {
+				if (!isOnButton) {
 					touchMove (touch);
 				}
 			}
@@ -494,7 +493,7 @@ public class GUI_NewGameScene : MonoBehaviour {
 			// Bar width is progress times 119 scaled to screen: 50 of 200 points gives 29.75 times
 			// SCREEN_SCALE_WIDTH.
 			exp_exp.guiTexture.pixelInset =  new Rect(0,0,((float)GameData.curUnlockScore)
-			                                 /((float)GameData.curUnlockScoreTotal)*TOTAL_EXP_BAR_WIDTH
+			                                 /GameData.curUnlockScoreTotal*TOTAL_EXP_BAR_WIDTH
 			                                 *GlobalDefine.SCREEN_SCALE_WIDTH,
 			                                 exp_exp.guiTexture.pixelInset.height);
 			exp_bar.animation.Play("exp_bar_move_in");

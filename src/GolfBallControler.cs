@@ -725,7 +725,7 @@ public class GolfBallControler : MonoBehaviour {
 		case PlayState.State.PLAY_READY:
 			break;
 		case PlayState.State.PLAY_FLICK:
-			((TrailRenderer)GetComponent<TrailRenderer>()).enabled = true;
+			GetComponent<TrailRenderer>().enabled = true;
 			break;
 		case PlayState.State.PLAY_MOVE:
 			EventManager.onShotDistance(Vector3.Distance(transform.position, LevelManager.getCurrentLevel().getCurrentField().getStrikPosition()));
@@ -796,7 +796,7 @@ public class GolfBallControler : MonoBehaviour {
 			}
 
 			userScorer.onStartShot();
-			((TrailRenderer)GetComponent<TrailRenderer>()).enabled = false;
+			GetComponent<TrailRenderer>().enabled = false;
 			break;
 		case PlayState.State.PLAY_FLICK:
 			break;

@@ -250,12 +250,9 @@ public class Level
 	
 	Field getNextFieldChallengeImp ()
 	{
-		int nextindex;
 		// The integer overload of Random.Range leaves out the upper bound, so the result is a
 		// valid index. It throws on an empty list.
-		nextindex = UnityEngine.Random.Range(0,fieldList.Count);
-
-		return fieldList[nextindex];
+		return fieldList[UnityEngine.Random.Range(0,fieldList.Count)];
 	}
 	
 	public void resetFiledIndex()

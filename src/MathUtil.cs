@@ -12,9 +12,7 @@ public class MathUtil
 		
 		value = Mathf.Clamp (value, minFrom, maxFrom);
 		
-		float t = minTo + (value - minFrom) * (maxTo - minTo) / (maxFrom - minFrom);
-		
-		return t;
+		return minTo + (value - minFrom) * (maxTo - minTo) / (maxFrom - minFrom);
 	}
 	
 	public static Vector2 functionClampLength2D (Vector2 value, float minFromLength, float maxFromLength, float minToLength, float maxToLength)

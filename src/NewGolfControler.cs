@@ -82,7 +82,6 @@ public class NewGolfControler {
 		float heightDifference = endPosition.y - startPosition.y;
 		float horizontalDifference = Vector2.Distance(new Vector2(startPosition.x, startPosition.z), new Vector2(endPosition.x, endPosition.z));
 		
-		float gravity = CONST_gravity.y;
 		float distanceScale = (horizontalDifference - MIN_DISTANCE) * ONE_OVER_DISTANCE_STEP;
 		// Flight time grows linearly with distance: 9 gives 2.5 s, 54.5 gives 3.75 s and 100 gives
 		// 5 s. Distances outside 9 to 100 extrapolate along the same line.

@@ -160,7 +160,7 @@ public class StatisticsSystem
 		if (yes)
 		{
 			BullEyeShots++;
-			AccuracyOfBullEyeShots = (float)BullEyeShots / (float)TotalShots;
+			AccuracyOfBullEyeShots = (float)BullEyeShots / TotalShots;
 		}
 	}
 
@@ -177,7 +177,7 @@ public class StatisticsSystem
 		if (yes)
 		{
 			HoleInOnes++;
-			AccuracyOfHoleInOnes = (float)HoleInOnes / (float)TotalShots;
+			AccuracyOfHoleInOnes = (float)HoleInOnes / TotalShots;
 		}
 	}
 

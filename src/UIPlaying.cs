@@ -43,7 +43,7 @@ public class UIPlaying : MonoBehaviour {
 	/// The float carries fractional seconds between frames; countTime is its rounded copy, so both
 	/// must be changed together.
 	/// </summary>
-	private float countTimeFloat = (float)challengeTotalTime;
+	private float countTimeFloat = challengeTotalTime;
 	private bool isCountTimePause = true;
 	
 	
@@ -278,7 +278,7 @@ public class UIPlaying : MonoBehaviour {
 	public void resetTimeCounter()
 	{
 		countTime = challengeTotalTime;
-		countTimeFloat = (float)challengeTotalTime;
+		countTimeFloat = challengeTotalTime;
 	}
 	#endregion
 

@@ -72,7 +72,7 @@ public class UIResult_ProcessBar : MonoBehaviour {
 		
 		bool criterion2 = false;
 		
-		int curScore = LevelManager.getCurrentLevel().getTotalScore((int)GameMode.getMode() );
+		int curScore = LevelManager.getCurrentLevel().getTotalScore(GameMode.getMode());
 		int unlockScore = LevelManager.getCurrentLevel().getUnlockScore();
 		int roundScore = userScore.getRoundScore();
 		

@@ -18,8 +18,7 @@ public class UIUtil {
 		float space, Vector2 globalScale, bool isAddComma, NumberAlignment align, int z_layer)
 	{
 		// The int form only turns the number into text; all drawing happens in the string form.
-		string strNum = num.ToString();
-		numConvertToTextureShow(parent, strNum, textures, startPixelInset, space, globalScale, isAddComma, align, z_layer);
+		numConvertToTextureShow(parent, num.ToString(), textures, startPixelInset, space, globalScale, isAddComma, align, z_layer);
 	}
 	
 	/// <summary>

@@ -446,7 +446,6 @@ public class UserScore : MonoBehaviour
 	
 	private float calculateDifficulty(float windPower,float _maxWindPower,float distance,float _maxDistance){
 		// Example: wind 15 of 30 and distance 50 of 100 give 2*0.5 + 0.5 + 1 = 2.5.
-		float _difficulty = (2 * windPower/_maxWindPower) + (1 *distance/_maxDistance) + 1;
-		return _difficulty;
+		return (2 * windPower/_maxWindPower) + (1 *distance/_maxDistance) + 1;
 	}
 }

@@ -32,7 +32,7 @@ public class testAnimation : MonoBehaviour {
 		// Same width rule as the stage menu: 50 of 200 points gives 29.75 times
 		// SCREEN_SCALE_WIDTH.
 		float end = ((float)GameData.curUnlockScore)
-            / ((float)GameData.curUnlockScoreTotal) 
+            / GameData.curUnlockScoreTotal 
             * (GlobalDefine.SCREEN_SCALE_WIDTH) * EXP_BAR_STANDART_WIDHT;
 		curve.AddKey(0,0);
 		curve.AddKey(1, end);
