@@ -143,7 +143,7 @@ public class AchievementsSystem
 			}
 		}
 
-		if(GameMode.getMode() == 0)
+		if(GameMode.getMode() == GameMode.MODE_CAREER)
 		{
 			if(!EveryShotTells)
 			{
@@ -195,7 +195,7 @@ public class AchievementsSystem
 		// value unlocks nothing.
 		switch (level)
 		{
-			case 1:
+			case MedalLevel.GOLD:
 				if(!Goldwinger)
 				{
 					Goldwinger = true;
@@ -213,7 +213,7 @@ public class AchievementsSystem
 					DownToEarth = true;
 				}
 				break;
-			case 2:
+			case MedalLevel.SILVER:
 				if(!SilverSwerver)
 				{
 					SilverSwerver = true;
@@ -227,7 +227,7 @@ public class AchievementsSystem
 					DownToEarth = true;
 				}
 				break;
-			case 3:
+			case MedalLevel.BRONZE:
 				if(!ForePlay)
 				{
 					ForePlay = true;
@@ -240,7 +240,7 @@ public class AchievementsSystem
 
 	public static void onCompleteRound ()
 	{
-		if(!Zathura && GameMode.getMode() == 1)
+		if(!Zathura && GameMode.getMode() == GameMode.MODE_CHALLENGE)
 		{
 			ZathuraCount++;
 			if(ZathuraCount == 100)
@@ -250,12 +250,12 @@ public class AchievementsSystem
 		}
 
 		Level [] lvs = LevelManager.getAllLevels();
-		// Every level's getTotalScore(1) must reach 700000. The loop stops at the first level
+		// Every level's challenge total must reach 700000. The loop stops at the first level
 		// below the threshold and unlocks only when it reaches the last index, so an empty level
 		// list unlocks nothing.
 		for (int i = 0; i < lvs.Length; i++)
 		{
-			if(lvs [i].getTotalScore(1) < 700000)
+			if(lvs [i].getTotalScore(GameMode.MODE_CHALLENGE) < 700000)
 			{
 				break;
 			}
@@ -268,7 +268,7 @@ public class AchievementsSystem
 		// Same rule as above with a threshold of 1000000.
 		for (int i = 0; i < lvs.Length; i++)
 		{
-			if(lvs [i].getTotalScore(1) < 1000000)
+			if(lvs [i].getTotalScore(GameMode.MODE_CHALLENGE) < 1000000)
 			{
 				break;
 			}

@@ -109,7 +109,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	static private float HIGH_SPEED_ACCELERATE = 0.0003f;
 	static private float LOW_SPEED_ACCELERATE = 0.001f;
 
-	private int scoreMode = 0;
+	private int scoreMode = GameMode.MODE_CAREER;
 	private int scoreIndex = 0;
 
 	private LeaderBoardsState state = LeaderBoardsState.WAIT;
@@ -172,13 +172,13 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	/// because the list count comes from the titles or descriptions array.
 	/// </summary>
 	private class ListInfomation {
-		public static string[] achievement_titles = new string[17];
-		public static string[] achievement_discription0 = new string[17];
-		public static string[] achievement_discription1 = new string[17];
-		public static string[] achievement_score = new string[17];
-		public static bool[] achievement_mask = new bool[17];
-		public static string[] statistics_discription = new string[9];
-		public static string[] statistics_score = new string[9];
+		public static string[] achievement_titles = new string[GameData.ACHIVEMENT_TYPE_COUNT];
+		public static string[] achievement_discription0 = new string[GameData.ACHIVEMENT_TYPE_COUNT];
+		public static string[] achievement_discription1 = new string[GameData.ACHIVEMENT_TYPE_COUNT];
+		public static string[] achievement_score = new string[GameData.ACHIVEMENT_TYPE_COUNT];
+		public static bool[] achievement_mask = new bool[GameData.ACHIVEMENT_TYPE_COUNT];
+		public static string[] statistics_discription = new string[GameData.STATISTICS_TYPE_COUNT];
+		public static string[] statistics_score = new string[GameData.STATISTICS_TYPE_COUNT];
 		public static void init() {
 			achievement_titles[0] = "Long Shot";
 			achievement_discription0[0] = "Drive the ball further than 200 yds";
@@ -370,7 +370,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 		BT_Challenge.animation.Play(BT_Challenge.name + "_move_out");
 		BT_Statistics.animation.Play(BT_Statistics.name + "_move_out");
 
-		if (GameLevel.newLevel == 0) {
+		if (GameLevel.newLevel == GameLevel.GAME_LEVEL_START) {
 			StartCoroutine(quitDelay(leaderBoardsTimeStamp));
 		}
 		else {
@@ -401,7 +401,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	/// Loading only happens if no reload has changed the stamp during the wait.
 	/// </summary>
 	private IEnumerator quitDelay(int timeStamp) {
-		yield return new WaitForSeconds(LEADER_BOARD_BUTTONS_MOVE_IN_DURYING_TIME);
+		yield return new WaitForSeconds(LEADER_BOARD_BUTTONS_MOVE_OUT_DURYING_TIME);
 		if (timeStamp == leaderBoardsTimeStamp) {
 			GameLevel.level = GameLevel.newLevel;
 			Application.LoadLevel(GameLevel.level);
@@ -646,8 +646,8 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 			CT_audio.playButtonUnpressed();
 			BT_Career.animation.Play(BT_Career.name + "_click");
 			listIndex = LeaderBoardsListIndex.CAREER;
-			GameLevel.newLevel = 3;
-			scoreMode = 0;
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_LIST;
+			scoreMode = GameMode.MODE_CAREER;
 			buttonMoveOut();
 			return true;
 		}
@@ -659,8 +659,8 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 			CT_audio.playButtonUnpressed();
 			BT_Challenge.animation.Play(BT_Challenge.name + "_click");
 			listIndex = LeaderBoardsListIndex.CHALLENGE;
-			GameLevel.newLevel = 3;
-			scoreMode = 1;
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_LIST;
+			scoreMode = GameMode.MODE_CHALLENGE;
 			buttonMoveOut();
 			return true;
 		}
@@ -672,7 +672,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 			CT_audio.playButtonUnpressed();
 			BT_Statistics.animation.Play(BT_Statistics.name + "_click");
 			listIndex = LeaderBoardsListIndex.STATISTICS;
-			GameLevel.newLevel = 3;
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_LIST;
 			buttonMoveOut();
 			return true;
 		}
@@ -685,28 +685,28 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	private bool Scene1Click() {
 		CT_audio.playButtonUnpressed();
 		BT_Scene[0].GetComponent<GUI_LeaderBoardsSceneButton>().click();
-		scoreIndex = 4;
+		scoreIndex = GameLevel.GAME_LEVEL_SCENE_1;
 		sceneButtonLeftMoveOut();
 		return true;
 	}
 	private bool Scene2Click() {
 		CT_audio.playButtonUnpressed();
 		BT_Scene[1].GetComponent<GUI_LeaderBoardsSceneButton>().click();
-		scoreIndex = 5;
+		scoreIndex = GameLevel.GAME_LEVEL_SCENE_2;
 		sceneButtonLeftMoveOut();
 		return true;
 	}
 	private bool Scene3Click() {
 		CT_audio.playButtonUnpressed();
 		BT_Scene[2].GetComponent<GUI_LeaderBoardsSceneButton>().click();
-		scoreIndex = 6;
+		scoreIndex = GameLevel.GAME_LEVEL_SCENE_3;
 		sceneButtonLeftMoveOut();
 		return true;
 	}
 	private bool Scene4Click() {
 		CT_audio.playButtonUnpressed();
 		BT_Scene[3].GetComponent<GUI_LeaderBoardsSceneButton>().click();
-		scoreIndex = 7;
+		scoreIndex = GameLevel.GAME_LEVEL_SCENE_4;
 		sceneButtonLeftMoveOut();
 		return true;
 	}
@@ -720,18 +720,18 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 		switch (state) {
 		case LeaderBoardsState.DISPLAY:
 			BT_Back.guiTexture.texture = TT_Back_Normal;
-			GameLevel.newLevel = 0;
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_START;
 			currentActivity.Call ("internalHideFeatureView");
 			buttonMoveOut();
 			break;
 		case LeaderBoardsState.SCENE_SELECT:
 			BT_Back.guiTexture.texture = TT_Back_Normal;
-			GameLevel.newLevel = 3;
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_LIST;
 			sceneButtonRightMoveOut();
 			break;
 		case LeaderBoardsState.LISTING:
 			BT_Back.guiTexture.texture = TT_Back_Normal;
-			GameLevel.newLevel = 3;
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_LIST;
 			listMoveOut();
 			break;
 		}
@@ -1090,7 +1090,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 		case LeaderBoardsState.DISPLAY:
 			if (Input.GetKeyDown(KeyCode.Escape)) {
 				// back press
-				GameLevel.newLevel = 0;
+				GameLevel.newLevel = GameLevel.GAME_LEVEL_START;
 				currentActivity.Call ("internalHideFeatureView");
 				buttonMoveOut();
 			}
@@ -1105,7 +1105,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 		case LeaderBoardsState.SCENE_SELECT:
 			if (Input.GetKeyDown(KeyCode.Escape)) {
 				// back press
-				GameLevel.newLevel = 3;
+				GameLevel.newLevel = GameLevel.GAME_LEVEL_LIST;
 				sceneButtonRightMoveOut();
 			}
 			else if (Input.touchCount > 0) {

@@ -138,7 +138,7 @@ public class GUI_NewGameScene : MonoBehaviour {
 			BT_Back.guiTexture.texture = TT_Back_Normal;
 			
 			// Level 0 is the scene loaded after the move-out finishes.
-			GameLevel.newLevel = 0;		
+			GameLevel.newLevel = GameLevel.GAME_LEVEL_START;		
 			StartCoroutine (setState (NewGameSceneState.MOVE_OUT, startSceneTimeStamp));
 			return true;
 		}
@@ -151,13 +151,13 @@ public class GUI_NewGameScene : MonoBehaviour {
 				CT_audio.playButtonUnpressed();
 				BT_OK.guiTexture.texture = TT_OK_Normal;
 				
-				if(GameMode.getMode()==0){
+				if(GameMode.getMode()==GameMode.MODE_CAREER){
 					// Career mode uses unlockedCareerScene; stages up to and including that index
 					// are playable.
 					if(backgroundIndex<=GameData.unlockedCareerScene){
 						currentActivity.Call("internalHideFeatureView");		
 						// Stage scenes start at build index 4, so stage 2 loads level 6.
-						GameLevel.newLevel = 4+backgroundIndex;	
+						GameLevel.newLevel = GameLevel.GAME_LEVEL_SCENE_1+backgroundIndex;	
 						StartCoroutine (setState (NewGameSceneState.MOVE_OUT, startSceneTimeStamp));
 					}else{
 						// Locked stage: shake the lock and stay on this screen.
@@ -167,7 +167,7 @@ public class GUI_NewGameScene : MonoBehaviour {
 				else{
 					if(backgroundIndex<=GameData.unlockTimeScene){
 						currentActivity.Call("internalHideFeatureView");		
-						GameLevel.newLevel = 4+backgroundIndex;	
+						GameLevel.newLevel = GameLevel.GAME_LEVEL_SCENE_1+backgroundIndex;	
 						StartCoroutine (setState (NewGameSceneState.MOVE_OUT, startSceneTimeStamp));
 					}else{
 						sceneLock.animation.Play("Lock_shake");
@@ -224,7 +224,7 @@ public class GUI_NewGameScene : MonoBehaviour {
 			break;
 		case NewGameSceneState.DISPLAY:
 			if (Input.GetKeyDown (KeyCode.Escape)) {
-				GameLevel.newLevel = 0;
+				GameLevel.newLevel = GameLevel.GAME_LEVEL_START;
 				currentActivity.Call("internalHideFeatureView");		
 				StartCoroutine (setState (GUI_NewGameScene.NewGameSceneState.MOVE_OUT, startSceneTimeStamp));
 			}
@@ -459,7 +459,7 @@ public class GUI_NewGameScene : MonoBehaviour {
 	
 	private void changePlayScene(){		
 		showLock();
-		if(GameMode.getMode()==0){
+		if(GameMode.getMode()==GameMode.MODE_CAREER){
 			showExpBar();
 		}else{
 			showText();
@@ -515,7 +515,7 @@ public class GUI_NewGameScene : MonoBehaviour {
 	}
 	
 	private void showLock(){
-		if(GameMode.getMode()==0){
+		if(GameMode.getMode()==GameMode.MODE_CAREER){
 			// Stages past the unlocked index show the lock and play its appear animation.
 			if(backgroundIndex>GameData.unlockedCareerScene){
 				sceneLock.active = true;

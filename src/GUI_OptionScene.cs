@@ -79,7 +79,7 @@ public class GUI_OptionScene : MonoBehaviour {
 				// Back key returns to scene 0 directly, without the back button sound.
 				if(Input.GetKeyDown(KeyCode.Escape)){		
 					currentActivity.Call("internalHideFeatureView");		
-					Application.LoadLevel(0);
+					Application.LoadLevel(GameLevel.GAME_LEVEL_START);
 				}
 				
 				if (Input.touchCount>0) {

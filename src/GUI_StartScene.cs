@@ -424,7 +424,7 @@ public class GUI_StartScene : MonoBehaviour {
         {
             CT_audio.playButtonUnpressed();
             BT_Career.animation.Play("CareerClick");
-            GameLevel.newLevel = 1;
+            GameLevel.newLevel = GameLevel.GAME_LEVEL_NEW_GAME;
             GameMode.setMode(GameMode.MODE_CAREER);
             currentActivity.Call("internalHideFeatureIconView");
             StartCoroutine(setState(StartSceneState.MOVE_OUT, startSceneTimeStamp));

@@ -310,7 +310,7 @@ public class GameData {
 	/// highest first.
 	/// </summary>
 	public static bool insertScores(int sceneMode, int sceneIndex, int score) {
-		sceneIndex -= 4;
+		sceneIndex -= GameLevel.GAME_LEVEL_SCENE_1;
 		if (sceneIndex >= SCENE_COUNT  || sceneIndex < 0) {
 			return false;
 		}
@@ -341,7 +341,7 @@ public class GameData {
 	/// </summary>
 	public static int getScore(int i, int j, int k) {
 
-		return sceneScore[i, j - 4, k];
+		return sceneScore[i, j - GameLevel.GAME_LEVEL_SCENE_1, k];
 	}
 
 

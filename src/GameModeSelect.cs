@@ -12,10 +12,10 @@ public class GameModeSelect : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		switch(GameMode.getMode()){
-			case 0:
+			case GameMode.MODE_CAREER:
 				gameMode.guiTexture.texture = TT_Game_Mode_Career;
 				break;
-			case 1:
+			case GameMode.MODE_CHALLENGE:
 				gameMode.guiTexture.texture = TT_Game_Mode_Challege;
 				break;
 		}		

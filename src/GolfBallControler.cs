@@ -67,7 +67,7 @@ public class GolfBallControler : MonoBehaviour {
 	
 	class AccelerateQueen {
 		public const int MAX_QUEEN_COUNT = 16;
-		public const float MAX_QUEEN_COUNT_REFLECTOR = 1/16f;
+		public const float MAX_QUEEN_COUNT_REFLECTOR = 1f/MAX_QUEEN_COUNT;
 
 		private const int BIT_MAX_COUNT = MAX_QUEEN_COUNT - 1;
 		public Vector3[] accelerates = new Vector3[MAX_QUEEN_COUNT];
@@ -267,7 +267,7 @@ public class GolfBallControler : MonoBehaviour {
 	}
 	
 	public void judgeResult() {
-		if(GameMode.getMode() == 0) {
+		if(GameMode.getMode() == GameMode.MODE_CAREER) {
 			// In mode 0, a new field is chosen only after every getRepeatTimes() shots. The result
 			// screen comes once getNextField returns null.
 			if(countFlick % LevelManager.getCurrentLevel().getRepeatTimes() == 0) { //repeatTimes = how many times it repeats until going to next level
@@ -312,7 +312,7 @@ public class GolfBallControler : MonoBehaviour {
 		isBallFly = false;
 		isFirstEnterGround = true;
 		// Each ground hit cuts speed to 70% of its value.
-		rigidbody.velocity *= MIN_TIME_SCALE;
+		rigidbody.velocity *= 0.7f;
 		AudioController.playSound(AUDIO_NAME.HitsGround);
 	}
 	public void onBallCollisionStay(Collider _collider) {
@@ -422,7 +422,7 @@ public class GolfBallControler : MonoBehaviour {
 					Vector3 velocityTemp = targetVelocity.normalized * vHeight;
 					// This scales the exact-hit speed by 0.7 plus up to 0.3 of swipe speed over
 					// 3000. A 1500 px/s swipe gives 0.85 of it.
-					velocityTemp = velocityTemp.normalized * ((slideV.magnitude / 3000 * 0.3f + MIN_TIME_SCALE) * velocityTemp.magnitude);
+					velocityTemp = velocityTemp.normalized * ((slideV.magnitude / 3000 * 0.3f + 0.7f) * velocityTemp.magnitude);
 					body.AddForce(velocityTemp, mode);
 
 				} else { 

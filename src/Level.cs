@@ -70,11 +70,11 @@ public class Level
 	{
 		GameData.readScores();
 		if (gameMode == (int)GameMode.GameModeType.Career) {
-			highScore_career = GameData.getScore(0,SceneData.getLevelIndexByName(name),0);
+			highScore_career = GameData.getScore(GameMode.MODE_CAREER,SceneData.getLevelIndexByName(name),0);
 			totalScore_career = GameData.GetInt(name + "_totalScore_career");
 			isUnLock = GameData.GetBool(name + "_isUnLock");
 		} else {
-			highScore_challenge = GameData.getScore(1,SceneData.getLevelIndexByName(name),0);
+			highScore_challenge = GameData.getScore(GameMode.MODE_CHALLENGE,SceneData.getLevelIndexByName(name),0);
 			totalScore_challenge = GameData.GetInt(name + "_totalScore_challenge");
 		}
 	}

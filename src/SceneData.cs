@@ -85,17 +85,17 @@ public class SceneData
 		{
 			return;
 		}
-		UnlockScoreInScene[0] = 40000;
-		UnlockScoreInScene[1] = 120000;
-		UnlockScoreInScene[2] = 240000;
-		UnlockScoreInScene[3] = 360000;
-		UnlockScoreInScene[4] = 480000;
+		UnlockScoreInScene[0] = GameLevel.UNLOCK_CAREER_SCENE_0;
+		UnlockScoreInScene[1] = GameLevel.UNLOCK_CAREER_SCENE_1;
+		UnlockScoreInScene[2] = GameLevel.UNLOCK_CAREER_SCENE_2;
+		UnlockScoreInScene[3] = GameLevel.UNLOCK_CAREER_SCENE_3;
+		UnlockScoreInScene[4] = GameLevel.UNLOCK_CAREER_SCENE_4;
 
-		UnlockScoreInTime[0] = 32000;
-		UnlockScoreInTime[1] = 40000;
-		UnlockScoreInTime[2] = 48000;
-		UnlockScoreInTime[3] = 56000;
-		UnlockScoreInTime[4] = 64000;
+		UnlockScoreInTime[0] = GameLevel.UNLCOK_TIME_SCENE_0;
+		UnlockScoreInTime[1] = GameLevel.UNLCOK_TIME_SCENE_1;
+		UnlockScoreInTime[2] = GameLevel.UNLCOK_TIME_SCENE_2;
+		UnlockScoreInTime[3] = GameLevel.UNLCOK_TIME_SCENE_3;
+		UnlockScoreInTime[4] = GameLevel.UNLCOK_TIME_SCENE_4;
 
 		// Courses get thresholds in the order added, so BFZY takes index 1 and GKSM index 2 even
 		// though their names number them differently.

@@ -103,11 +103,11 @@ public class StatisticsSystem
 	/// </summary>
 	public static void onScore(int score)
 	{
-		if (GameMode.getMode() == 0)
+		if (GameMode.getMode() == GameMode.MODE_CAREER)
 		{
 			TotalCareerPoints += score;
 		}
-		if (GameMode.getMode() == 1)
+		if (GameMode.getMode() == GameMode.MODE_CHALLENGE)
 		{
 			TotalChallengePoints += score;
 		}
@@ -124,15 +124,15 @@ public class StatisticsSystem
 	{
 		switch (level)
 		{
-			case 1:
+			case MedalLevel.GOLD:
 				TotalGoldMedals++;
 				TotalMedals++;
 				break;
-			case 2:
+			case MedalLevel.SILVER:
 				TotalSilverMedals++;
 				TotalMedals++;
 				break;
-			case 3:
+			case MedalLevel.BRONZE:
 				TotalBronzeMedals++;
 				TotalMedals++;
 				break;

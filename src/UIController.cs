@@ -147,14 +147,14 @@ public class UIController : MonoBehaviour
 				this.GetComponentInChildren<UIStart>().show();
 				// In mode 0 the shot limit is fields times repeat times, e.g. 3 fields repeated
 				// twice gives 6 flicks.
-				if (GameMode.getMode() == 0)
+				if (GameMode.getMode() == GameMode.MODE_CAREER)
 				{
 					this.GetComponentInChildren<UIPlaying>().setFlickTimes(
 						LevelManager.getCurrentLevel().getCountFilds() * LevelManager.getCurrentLevel().getRepeatTimes());
 				}
 				break;
 			case PlayState.State.PLAY_READY:
-				if(GameMode.getMode() == 0)
+				if(GameMode.getMode() == GameMode.MODE_CAREER)
 				{
 					this.GetComponentInChildren<UIPlaying>().setCountFlick(this.ball.GetComponent<GolfBallControler>().getCountFlick());
 				}
@@ -167,13 +167,13 @@ public class UIController : MonoBehaviour
 				this.GetComponentInChildren<UIPlaying>().setWindPower(LevelManager.getCurrentLevel().getCurrentField().getWindPower());
 				this.GetComponentInChildren<UIPlaying>().show();
 				this.GetComponentInChildren<UIGuide>().show();
-				if(GameMode.getMode() == 1)
+				if(GameMode.getMode() == GameMode.MODE_CHALLENGE)
 				{
 					this.GetComponentInChildren<UICountDown>().hide();
 				}
 				break;
 			case PlayState.State.PLAY_FLICK:
-				if(GameMode.getMode() == 1)
+				if(GameMode.getMode() == GameMode.MODE_CHALLENGE)
 				{
 					this.GetComponentInChildren<UIPlaying>().startCountTime();
 				}

@@ -153,7 +153,7 @@ public class UIScore : MonoBehaviour {
 			{
 				objectScoreLevel.guiTexture.texture = textureHoleInOne;
 			}
-			baseScore = 5000;
+			baseScore = UserScore.baseScoreHoleInOne;
 			AudioController.playSound(AUDIO_NAME.ScoreLevel_HoleInOne);
 			break;
 		case UserScore.ScoreLevel.ScoreBrilliant:
@@ -161,7 +161,7 @@ public class UIScore : MonoBehaviour {
 			{
 				objectScoreLevel.guiTexture.texture = textureBrilliantShot;
 			}
-			baseScore = 2500;
+			baseScore = UserScore.baseScoreBrilliant;
 			AudioController.playSound(AUDIO_NAME.ScoreLevel_Brilliant);
 			break;
 		case UserScore.ScoreLevel.ScoreExcellent:
@@ -169,7 +169,7 @@ public class UIScore : MonoBehaviour {
 			{
 				objectScoreLevel.guiTexture.texture = textureExcellentShot;
 			}
-			baseScore = 2000;
+			baseScore = UserScore.baseScoreExcellent;
 			AudioController.playSound(AUDIO_NAME.ScoreLevel_Excellent);
 			break;
 		case UserScore.ScoreLevel.ScoreGreat:
@@ -177,7 +177,7 @@ public class UIScore : MonoBehaviour {
 			{
 				objectScoreLevel.guiTexture.texture = textureGreatShot;
 			}
-			baseScore = 1500;
+			baseScore = UserScore.baseScoreGreat;
 			AudioController.playSound(AUDIO_NAME.ScoreLevel_Great);
 			break;
 		case UserScore.ScoreLevel.ScoreGood:
@@ -185,7 +185,7 @@ public class UIScore : MonoBehaviour {
 			{
 				objectScoreLevel.guiTexture.texture = textureGoodShot;
 			}
-			baseScore = 1000;
+			baseScore = UserScore.baseScoreGood;
 			AudioController.playSound(AUDIO_NAME.ScoreLevel_Good);
 			break;
 		default:

@@ -54,7 +54,7 @@ public class UserScore : MonoBehaviour
 	private const float bonusRowHoleInOneFactor = 5000;
 	private const float bonusRowPerfectShotFactor = 10000;
 
-	private int medalLevel = 4;
+	private int medalLevel = MedalLevel.ENCOURAGE;
 	private float goldLimitScore = 20000;
 	private float silverLimitScore = 10000;
 	private float bronzeLimitScore = 6000;
@@ -156,7 +156,7 @@ public class UserScore : MonoBehaviour
 		countBullEye = 0;
 		// -1 means no streak yet; see the streak bonus in onScore.
 		countRowHoleInOne = -1;
-		medalLevel = 4;
+		medalLevel = MedalLevel.ENCOURAGE;
 		LevelManager.getCurrentLevel().readData(GameMode.getMode());
 		EventManager.onStart();
 	}
@@ -164,16 +164,16 @@ public class UserScore : MonoBehaviour
 	public void onEndRound(){
 		// Medal 1 is best and 4 means none. Example: 12000 reaches silver (2) but not gold.
 		if(roundScore >= goldLimitScore){
-			medalLevel = 1;
+			medalLevel = MedalLevel.GOLD;
 		}
 		else if(roundScore >= silverLimitScore){
-			medalLevel = 2;
+			medalLevel = MedalLevel.SILVER;
 		}
 		else if(roundScore >= bronzeLimitScore){
-			medalLevel = 3;
+			medalLevel = MedalLevel.BRONZE;
 		}
 		else{
-			medalLevel = 4;
+			medalLevel = MedalLevel.ENCOURAGE;
 		}
 		// Scores are stored per game mode, so the mode read here must match the one used in
 		// onStartRound.
