@@ -249,30 +249,30 @@ public class AchievementsSystem
 			}
 		}
 
-		Level [] lvs = LevelManager.getAllLevels();
+		Level [] levels = LevelManager.getAllLevels();
 		// Every level's challenge total must reach 700000. The loop stops at the first level
 		// below the threshold and unlocks only when it reaches the last index, so an empty level
 		// list unlocks nothing.
-		for (int i = 0; i < lvs.Length; i++)
+		for (int i = 0; i < levels.Length; i++)
 		{
-			if(lvs [i].getTotalScore(GameMode.MODE_CHALLENGE) < 700000)
+			if(levels [i].getTotalScore(GameMode.MODE_CHALLENGE) < 700000)
 			{
 				break;
 			}
-			if(i == lvs.Length - 1 && !BeingLegend)
+			if(i == levels.Length - 1 && !BeingLegend)
 			{
 				BeingLegend = true;
 			}
 		}
 
 		// Same rule as above with a threshold of 1000000.
-		for (int i = 0; i < lvs.Length; i++)
+		for (int i = 0; i < levels.Length; i++)
 		{
-			if(lvs [i].getTotalScore(GameMode.MODE_CHALLENGE) < 1000000)
+			if(levels [i].getTotalScore(GameMode.MODE_CHALLENGE) < 1000000)
 			{
 				break;
 			}
-			if(i == lvs.Length - 1 && !HeyBigHero)
+			if(i == levels.Length - 1 && !HeyBigHero)
 			{
 				HeyBigHero = true;
 			}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class BW_Info_Controler : MonoBehaviour {
 	public const string INFO_CONTROLER_NAME = "BW_Info_Controler";
-	private static int INFOS_MAX_NUMBER = 16 ;
+	private static int infosCapacity = 16 ;
 	private static int infosTail;
 	private static BW_Infomations[] infos;
 
@@ -13,15 +13,15 @@ public class BW_Info_Controler : MonoBehaviour {
 	void Awake (){
 	    // Panels register from their Start. This Awake must have run by then, or addListener finds
 	    // no array.
-	    infos = new BW_Infomations[INFOS_MAX_NUMBER];
+	    infos = new BW_Infomations[infosCapacity];
 	    infosTail = 0;
 		name = INFO_CONTROLER_NAME;
 	}
 	public static void addListener (BW_Infomations newInfo){
-		if(infosTail >= INFOS_MAX_NUMBER){
+		if(infosTail >= infosCapacity){
 			// Grow by doubling when full, for example 16 to 32, keeping order.
-			INFOS_MAX_NUMBER *= 2;
-			BW_Infomations[] newInfos = new BW_Infomations[INFOS_MAX_NUMBER];
+			infosCapacity *= 2;
+			BW_Infomations[] newInfos = new BW_Infomations[infosCapacity];
 			for(int i = 0; i < infosTail; i++){
 				newInfos[i] = infos[i];
 			}

@@ -8,7 +8,7 @@ public class BW_Info_Screen_Path : MonoBehaviour {
 	public bool isDrawing;
 	public Color lineColor = new Color(1,1,1,0.5f);
 	
-	private Vector3 drawPlaneTopBottom;
+	private Vector3 drawPlaneBottomLeft;
 	private Vector3 drawPlaneRight;
 	private Vector3 drawPlaneUp;
 	private float drawPlaneHeight;
@@ -44,8 +44,8 @@ public class BW_Info_Screen_Path : MonoBehaviour {
 		drawPlaneHeight = 2f * Mathf.Tan(camera.fieldOfView/2.0f * Mathf.Deg2Rad) * drawPlaneDistance;
 		drawPlaneWidth = drawPlaneHeight * Screen.width /Screen.height;
 		// World position of the plane's bottom-left corner.
-		drawPlaneTopBottom = transform.forward*drawPlaneDistance - transform.up*drawPlaneHeight/2-transform.right*drawPlaneWidth/2;
-		drawPlaneTopBottom += transform.position;
+		drawPlaneBottomLeft = transform.forward*drawPlaneDistance - transform.up*drawPlaneHeight/2-transform.right*drawPlaneWidth/2;
+		drawPlaneBottomLeft += transform.position;
 		drawPlaneRight = transform.right * drawPlaneWidth;
 		// Computed once in Start, so camera moves or resolution changes later are not reflected.
 		drawPlaneUp = transform.up * drawPlaneHeight;
@@ -54,7 +54,7 @@ public class BW_Info_Screen_Path : MonoBehaviour {
 	public Vector3 screenPointToWorld_CameraNearPlan(Vector2 screenPoint) {
 		// Screen (0,0) maps to the bottom-left corner and (Screen.width, Screen.height) to the
 		// top-right.
-		return drawPlaneTopBottom + drawPlaneRight*screenPoint.x / Screen.width+drawPlaneUp*screenPoint.y/Screen.height;
+		return drawPlaneBottomLeft + drawPlaneRight*screenPoint.x / Screen.width+drawPlaneUp*screenPoint.y/Screen.height;
 	}
 	private void CreateLineMaterial() {
 		if( !lineMaterial ) {

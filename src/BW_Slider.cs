@@ -51,15 +51,15 @@ public class BW_Slider {
 		fontStyle.alignment = TextAnchor.MiddleRight;
 	}
 	public void resetPos(){
-		float tmpLength;
+		float maxLength;
 		if(type == GUI_TYPE_VETICAL){
-			tmpLength = Screen.height - position.y;
+			maxLength = Screen.height - position.y;
 		}else{
-			tmpLength = Screen.width - position.x;
+			maxLength = Screen.width - position.x;
 		}
 		// Cut length to the room left before the far screen edge. For example, x 100 on an 800 px
 		// wide screen allows at most 700.
-		length = length < tmpLength ? length : tmpLength ;
+		length = length < maxLength ? length : maxLength ;
 
 		//x position
 		float posTmp;

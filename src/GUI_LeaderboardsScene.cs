@@ -780,7 +780,7 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 	/// Same as buttonBehaviour, but hit-tests a separate area object while animating the visible
 	/// button.
 	/// </summary>
-	private void buttonBehaviour2(Touch touch, GameObject button, GameObject buttonArea, ref bool pressedFlag, PressMethod press, NormalMethod normal, ClickMethod click) {
+	private void buttonAreaBehaviour(Touch touch, GameObject button, GameObject buttonArea, ref bool pressedFlag, PressMethod press, NormalMethod normal, ClickMethod click) {
 		if (inArea(touch, buttonArea)) {
 			switch (touch.phase) {
 			case TouchPhase.Began:
@@ -1110,10 +1110,10 @@ public class GUI_LeaderboardsScene : MonoBehaviour {
 			}
 			else if (Input.touchCount > 0) {
 				Touch mTouch = Input.touches[0];
-				buttonBehaviour2(mTouch, BT_Scene[0], BT_SceneArea[0], ref ScenePressed[0], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene1Click));
-				buttonBehaviour2(mTouch, BT_Scene[1], BT_SceneArea[1], ref ScenePressed[1], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene2Click));
-				buttonBehaviour2(mTouch, BT_Scene[2], BT_SceneArea[2], ref ScenePressed[2], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene3Click));
-				buttonBehaviour2(mTouch, BT_Scene[3], BT_SceneArea[3], ref ScenePressed[3], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene4Click));
+				buttonAreaBehaviour(mTouch, BT_Scene[0], BT_SceneArea[0], ref ScenePressed[0], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene1Click));
+				buttonAreaBehaviour(mTouch, BT_Scene[1], BT_SceneArea[1], ref ScenePressed[1], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene2Click));
+				buttonAreaBehaviour(mTouch, BT_Scene[2], BT_SceneArea[2], ref ScenePressed[2], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene3Click));
+				buttonAreaBehaviour(mTouch, BT_Scene[3], BT_SceneArea[3], ref ScenePressed[3], new PressMethod(sceneButtonPress), new NormalMethod(sceneButtonNormal), new ClickMethod(Scene4Click));
 
 				buttonBehaviour(mTouch, BT_Back, ref BackPressed, new PressMethod(backPress), new NormalMethod(backNormal), new ClickMethod(backClick));
 			}

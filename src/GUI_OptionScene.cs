@@ -173,8 +173,8 @@ public class GUI_OptionScene : MonoBehaviour {
 	* INPUT PROMATER    :  bool Music 
 	**********************************
 	*/
-	private void setMusic(bool isPlaying){
-		if(isPlaying){
+	private void setMusic(bool isOn){
+		if(isOn){
 			BT_music_on.guiTexture.texture = TT_button_on_pressed;
 			BT_music_off.guiTexture.texture = TT_button_off_normal;
 			image_music.guiTexture.texture = TT_music_on;
@@ -183,7 +183,7 @@ public class GUI_OptionScene : MonoBehaviour {
 			BT_music_off.guiTexture.texture = TT_button_off_pressed;
 			image_music.guiTexture.texture = TT_music_off;
 		}
-		GameData.saveMusic(isPlaying);
+		GameData.saveMusic(isOn);
 		GameData.saveData();
 		
 	}
@@ -210,9 +210,9 @@ public class GUI_OptionScene : MonoBehaviour {
 	}
 
 
-	private void setSound(bool isPlaying){
+	private void setSound(bool isOn){
 
-		if(isPlaying){
+		if(isOn){
 			BT_sound_on.guiTexture.texture = TT_button_on_pressed;
 			BT_sound_off.guiTexture.texture = TT_button_off_normal;
 			image_sound.guiTexture.texture = TT_sound_on;
@@ -221,7 +221,7 @@ public class GUI_OptionScene : MonoBehaviour {
 			BT_sound_off.guiTexture.texture = TT_button_off_pressed;
 			image_sound.guiTexture.texture = TT_sound_off;
 		}	
-		GameData.saveSound(isPlaying);
+		GameData.saveSound(isOn);
 		GameData.saveData();
 	}
 	

@@ -337,11 +337,11 @@ public class GameData {
 	}
 
 	/// <summary>
-	/// j is a level number as in insertScores; level 5 reads slot 1.
+	/// sceneIndex is a level number as in insertScores; level 5 reads slot 1.
 	/// </summary>
-	public static int getScore(int i, int j, int k) {
+	public static int getScore(int sceneMode, int sceneIndex, int rank) {
 
-		return sceneScore[i, j - GameLevel.GAME_LEVEL_SCENE_1, k];
+		return sceneScore[sceneMode, sceneIndex - GameLevel.GAME_LEVEL_SCENE_1, rank];
 	}
 
 

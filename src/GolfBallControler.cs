@@ -395,17 +395,17 @@ public class GolfBallControler : MonoBehaviour {
 			// Fast swipes above 4300 and slow ones below 3000 are clamped into a band around the
 			// hole distance. Swipes from 3000 to 4300 get the exact speed that reaches the target.
 			if(slideV.magnitude > 4300) {
-				float hor = Vector3.Distance(LevelManager.getCurrentLevel().getCurrentField().getStrikPosition(), target.position);
-				hor += LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceOffset();
-				float distMin = hor - LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
-				float distMax = hor + LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
+				float aimDistance = Vector3.Distance(LevelManager.getCurrentLevel().getCurrentField().getStrikPosition(), target.position);
+				aimDistance += LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceOffset();
+				float distMin = aimDistance - LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
+				float distMax = aimDistance + LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
 				
 				// This inverts the flat-ground range formula R = v²·sin(2θ)/g. At 45° sin(90°) is
 				// 1, so with g = 9.81 a 10 m distance needs v ≈ 9.9.
 				float vMin = Mathf.Sqrt(distMin * Mathf.Abs(Physics.gravity.y) / Mathf.Sin(2 * strikDegree * Mathf.PI/180));
 				float vMax = Mathf.Sqrt(distMax * Mathf.Abs(Physics.gravity.y) / Mathf.Sin(2 * strikDegree * Mathf.PI/180));
-				Vector3 newVelocity0 = MathUtil.functionClampLength3D(targetVelocity, minFlickVelocitySqrt, maxFlickVelocitySqrt, vMin, vMax);
-				body.AddForce(newVelocity0 * 1f, mode); 
+				Vector3 clampedVelocity = MathUtil.functionClampLength3D(targetVelocity, minFlickVelocitySqrt, maxFlickVelocitySqrt, vMin, vMax);
+				body.AddForce(clampedVelocity * 1f, mode); 
 				
 			} else if(slideV.magnitude < 3000) {
 				if((LevelManager.getCurrentLevel().getName() == "Scene_01_TYFQ" && LevelManager.getCurrentLevel().getCurrentField().getWindPower() == 0.2f) || 
@@ -426,16 +426,16 @@ public class GolfBallControler : MonoBehaviour {
 					body.AddForce(velocityTemp, mode);
 
 				} else { 
-					float tDistFactor = Vector3.Distance(LevelManager.getCurrentLevel().getCurrentField().getStrikPosition(), target.position);
-					tDistFactor += LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceOffset();
-					float distMin = tDistFactor - LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
-					float distMax = tDistFactor + LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
+					float aimDistance = Vector3.Distance(LevelManager.getCurrentLevel().getCurrentField().getStrikPosition(), target.position);
+					aimDistance += LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceOffset();
+					float distMin = aimDistance - LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
+					float distMax = aimDistance + LevelManager.getCurrentLevel().getCurrentField().getFlickDistanceRange();
 					float vMin = Mathf.Sqrt(distMin * Mathf.Abs(Physics.gravity.y) / Mathf.Sin(2 * strikDegree * Mathf.PI/180));
 					float vMax = Mathf.Sqrt(distMax * Mathf.Abs(Physics.gravity.y) / Mathf.Sin(2 * strikDegree * Mathf.PI/180));
-					Vector3 newVelocity0 = MathUtil.functionClampLength3D(targetVelocity, minFlickVelocitySqrt, maxFlickVelocitySqrt, vMin, vMax);
+					Vector3 clampedVelocity = MathUtil.functionClampLength3D(targetVelocity, minFlickVelocitySqrt, maxFlickVelocitySqrt, vMin, vMax);
 					// This path scales the clamped speed down to 92%, while the fast-swipe path
 					// keeps it at 100%.
-					body.AddForce(newVelocity0 * 0.92f, mode);
+					body.AddForce(clampedVelocity * 0.92f, mode);
 				}
 			
 			} else {
@@ -578,8 +578,8 @@ public class GolfBallControler : MonoBehaviour {
 				rigidbody.velocity *= 0.5f;
 				
 				//Check the Angle here and set a factor, use factor to multiply the final result to compare
-				Vector3 worldVelocity = followedCamera.transform.rotation * new Vector3(deflect.x, 0, deflect.y);
-				float tempAngle = Vector2.Angle(new Vector2(rigidbody.velocity.x, rigidbody.velocity.z), new Vector2(worldVelocity.x, worldVelocity.z));
+				Vector3 worldDeflect = followedCamera.transform.rotation * new Vector3(deflect.x, 0, deflect.y);
+				float tempAngle = Vector2.Angle(new Vector2(rigidbody.velocity.x, rigidbody.velocity.z), new Vector2(worldDeflect.x, worldDeflect.z));
 				
 				// This factor is 1 up to a 90° angle between ball motion and swipe, and falls
 				// toward 0 at 180°, so a swipe against the roll brakes the ball.
@@ -625,8 +625,8 @@ public class GolfBallControler : MonoBehaviour {
 					
 					//NEW SLOW DOWN FEATURE
 					//Check the Angle here and set a factor, use factor to multiply the final result to compare
-					Vector3 worldVelocity = followedCamera.transform.rotation * new Vector3(deflect.x, 0, deflect.y);
-					float tempAngle = Vector2.Angle(new Vector2(rigidbody.velocity.x, rigidbody.velocity.z), new Vector2(worldVelocity.x, worldVelocity.z));
+					Vector3 worldDeflect = followedCamera.transform.rotation * new Vector3(deflect.x, 0, deflect.y);
+					float tempAngle = Vector2.Angle(new Vector2(rigidbody.velocity.x, rigidbody.velocity.z), new Vector2(worldDeflect.x, worldDeflect.z));
 					
 					float factorForVB = 1 - MathUtil.functionClampLinear(tempAngle, 90, 180, 0, 1);
 					x = rigidbody.velocity.x; y = rigidbody.velocity.y; float z = rigidbody.velocity.z;

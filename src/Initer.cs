@@ -29,8 +29,8 @@ public class Initer:MonoBehaviour
 	
 	private FirstInGameState firstInGameState;
 	private bool flickInfoWillHide = false;
-	private float delatTime = 0f;
-	private bool swingFlag = false;
+	private float tiltHintTime = 0f;
+	private bool isTiltHintShown = false;
 	private bool swingLeftFlag = false;
 	private bool swingRightFlag = false;
 	/// <summary>
@@ -139,17 +139,17 @@ public class Initer:MonoBehaviour
 					
 					// Counts per frame rather than by Time.deltaTime, so the hint shows after 51
 					// frames whatever the frame rate.
-					delatTime+=0.02f;
-					if(delatTime>1)
+					tiltHintTime+=0.02f;
+					if(tiltHintTime>1)
 					{
-						if(!swingFlag)
+						if(!isTiltHintShown)
 						{
 							initPhone.active = true;
 							describeText.active = true;
 							describeText.guiText.text = "Lean device to control ball";
 							continueText.active = true;
 							continueText.guiText.text = "Tap to skip";
-							swingFlag = true;
+							isTiltHintShown = true;
 							// Freezes play while the tilt hint is shown; tilting both ways or
 							// tapping starts it again.
 							Time.timeScale = 0;
@@ -315,17 +315,17 @@ public class Initer:MonoBehaviour
 						initFinger.active=false;
 					}
 					
-					delatTime+=0.02f;
-					if(delatTime>1)
+					tiltHintTime+=0.02f;
+					if(tiltHintTime>1)
 					{
-						if(!swingFlag)
+						if(!isTiltHintShown)
 						{
 							initPhone.active = true;
 							describeText.active = true;
 							describeText.guiText.text = "Lean device to control ball";
 							continueText.active = true;
 							continueText.guiText.text = "Tap to skip";
-							swingFlag = true;
+							isTiltHintShown = true;
 							Time.timeScale = 0;
 						}
 						else
@@ -445,10 +445,10 @@ public class Initer:MonoBehaviour
 				describeTextEx.active = false;
 				initFinger.active = false;
 				flickInfoWillHide = false;
-				delatTime = 0;
+				tiltHintTime = 0;
 				break;
 			case PlayState.State.PLAY_SCORE:
-				delatTime = 0;
+				tiltHintTime = 0;
 				Time.timeScale = 0;
 				// Also sets the shared TIME_SCALE to zero, so later code that restores
 				// Time.timeScale from it keeps play frozen.
@@ -484,10 +484,10 @@ public class Initer:MonoBehaviour
 				describeTextEx.active = false;
 				initFinger.active = false;
 				flickInfoWillHide = false;
-				delatTime = 0;
+				tiltHintTime = 0;
 				break;
 			case PlayState.State.PLAY_SCORE:
-				delatTime = 0;
+				tiltHintTime = 0;
 				Time.timeScale = 0;
 				GlobalDefine.TIME_SCALE = 0;
 				firstInGameState = FirstInGameState.Phase_end;

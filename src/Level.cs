@@ -14,7 +14,7 @@ public class Level
 	/// <summary>
 	/// -1 means no field has been played yet, so getLastField returns null.
 	/// </summary>
-	int lastField = -1;
+	int lastFieldIndex = -1;
 	int fieldIndex;
 	List<Field> fieldList = new List<Field>();
 	
@@ -180,11 +180,11 @@ public class Level
 		{
 			// Returns null when there is no previous field or the index is past the end of the
 			// list.
-			if(fieldList.Count<lastField+1 || lastField < 0)
+			if(fieldList.Count<lastFieldIndex+1 || lastFieldIndex < 0)
 			{
 				return null;
 			}
-			return fieldList[lastField];
+			return fieldList[lastFieldIndex];
 		}
 		
 		return lastField_challenge;
@@ -222,7 +222,7 @@ public class Level
 			
 			if(isFieldUp)
 			{
-				lastField = fieldIndex;
+				lastFieldIndex = fieldIndex;
 				fieldIndex++;
 				
 				return fieldList[fieldIndex];
@@ -257,7 +257,7 @@ public class Level
 	
 	public void resetFiledIndex()
 	{
-		lastField = fieldIndex;
+		lastFieldIndex = fieldIndex;
 		fieldIndex=0;
 	}
 	

@@ -63,10 +63,10 @@ public class NewGolfControler {
 	/// </summary>
 	public static bool strickBall (Vector3 startPosition, Vector3 endPosition, Vector2 startGesture, Vector2 endGesture, Quaternion rotation, float duringTime)
 	{
-		Vector2 GestureVector = endGesture - startGesture;
+		Vector2 gestureVector = endGesture - startGesture;
 		// The swipe is measured as a fraction of screen height. A downward swipe is negative and
 		// is always rejected below.
-		float gestureScale = GestureVector.y / Screen.height;
+		float gestureScale = gestureVector.y / Screen.height;
 		
 		if (Screen.width > 350) {
 			if (duringTime > MAX_PRESS_TIME) return false;
@@ -97,9 +97,9 @@ public class NewGolfControler {
 		float rotationOnY = rotation.eulerAngles.y;
 		// The swipe angle from vertical is scaled by 80/90, so a 45 degree swipe turns the shot 40
 		// degrees. Y is positive here because short or downward swipes already returned.
-		float x = Mathf.Atan (GestureVector.x / GestureVector.y) * Mathf.Rad2Deg * ONE_OVER_GESTURE_ROTATION_STEP * ROTATION_STEP;
+		float turnDegree = Mathf.Atan (gestureVector.x / gestureVector.y) * Mathf.Rad2Deg * ONE_OVER_GESTURE_ROTATION_STEP * ROTATION_STEP;
 		
-		Quaternion rot = Quaternion.Euler(0, rotationOnY+x, 0);
+		Quaternion rot = Quaternion.Euler(0, rotationOnY+turnDegree, 0);
 
 		float addForceScale, pressTimeScale;
 		

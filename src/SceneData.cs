@@ -99,83 +99,83 @@ public class SceneData
 
 		// Courses get thresholds in the order added, so BFZY takes index 1 and GKSM index 2 even
 		// though their names number them differently.
-		Level t = new Level();
-		t.setName(LEVLEL_TYFQ_STR);
-		t.setUnlockScore(UnlockScoreInScene[0]);
-		t.unlockScoreInTime = UnlockScoreInTime[0];
+		Level level = new Level();
+		level.setName(LEVLEL_TYFQ_STR);
+		level.setUnlockScore(UnlockScoreInScene[0]);
+		level.unlockScoreInTime = UnlockScoreInTime[0];
 
-		Field f = new Field();
-		f.set(new Vector3(22.85288f, 2.069454f, 3.748726f), new Vector3(14.17074f, 2.029500f, 8.114392f),
+		Field field = new Field();
+		field.set(new Vector3(22.85288f, 2.069454f, 3.748726f), new Vector3(14.17074f, 2.029500f, 8.114392f),
 					"polySurface174", 0f, WindDirection.Right);
-		t.addField(f);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(-8.200392f, 2.079339f, -2.424907f), new Vector3(14.17074f, 2.0295f, 8.114392f),
+		field = new Field();
+		field.set(new Vector3(-8.200392f, 2.079339f, -2.424907f), new Vector3(14.17074f, 2.0295f, 8.114392f),
 					"polySurface174", 0f, WindDirection.Right);
-		t.addField(f);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(-22.44852f, 5.967289f, 2.637121f), new Vector3(-5.687998f, 1.175f, 17.07787f), "polySurface177", 0.2f, WindDirection.Left);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(-22.44852f, 5.967289f, 2.637121f), new Vector3(-5.687998f, 1.175f, 17.07787f), "polySurface177", 0.2f, WindDirection.Left);
+		level.addField(field);
 
-		LevelManager.addLevel(t.getName(), t);
+		LevelManager.addLevel(level.getName(), level);
 
-		t = new Level();
-		t.setName(LEVLEL_BFZY_STR);
-		t.setUnlockScore(UnlockScoreInScene[1]);
-		t.unlockScoreInTime = UnlockScoreInTime[1];
+		level = new Level();
+		level.setName(LEVLEL_BFZY_STR);
+		level.setUnlockScore(UnlockScoreInScene[1]);
+		level.unlockScoreInTime = UnlockScoreInTime[1];
 
-		f = new Field();
-		f.set(new Vector3(-12.72752f, 7.367173f, 51.4401f), new Vector3(-12.9974f, 7.193000f, 42.1862f), "polySurface51", 0f, WindDirection.Right);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(-12.72752f, 7.367173f, 51.4401f), new Vector3(-12.9974f, 7.193000f, 42.1862f), "polySurface51", 0f, WindDirection.Right);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(-10.30482f, 7.229992f, 36.1832f), new Vector3(0.03005811f, 7.0742292f, -0.2196594f), "polySurface53", 0.2f, WindDirection.Left);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(-10.30482f, 7.229992f, 36.1832f), new Vector3(0.03005811f, 7.0742292f, -0.2196594f), "polySurface53", 0.2f, WindDirection.Left);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(20.19939f, 8.391421f, 90.34444f), new Vector3(-12.9974f, 7.193000f, 42.1862f), "polySurface51", 0.5f, WindDirection.Right);
-		t.addField(f);
-		LevelManager.addLevel(t.getName(), t);
+		field = new Field();
+		field.set(new Vector3(20.19939f, 8.391421f, 90.34444f), new Vector3(-12.9974f, 7.193000f, 42.1862f), "polySurface51", 0.5f, WindDirection.Right);
+		level.addField(field);
+		LevelManager.addLevel(level.getName(), level);
 
 		// isInit is set before the last two courses are added, so an exception while building them
 		// leaves init marked as done.
 		isInit = true;
 
-		t = new Level();
-		t.setName(LEVLEL_GKSM_STR);
-		t.setUnlockScore(UnlockScoreInScene[2]);
-		t.unlockScoreInTime = UnlockScoreInTime[2];
+		level = new Level();
+		level.setName(LEVLEL_GKSM_STR);
+		level.setUnlockScore(UnlockScoreInScene[2]);
+		level.unlockScoreInTime = UnlockScoreInTime[2];
 
-		f = new Field();
-		f.set(new Vector3(34.97421f, 0.2164049f, -25.31394f), new Vector3(23.53567f, -0.07316933f, -1.581564f), "polySurface71", 0.2f, WindDirection.Right);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(34.97421f, 0.2164049f, -25.31394f), new Vector3(23.53567f, -0.07316933f, -1.581564f), "polySurface71", 0.2f, WindDirection.Right);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(-28.13661f, 0.9709285f, -29.5331f), new Vector3(-0.15155f, -0.0163215f, -9.51168f), "polySurface68", 0.5f, WindDirection.Right);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(-28.13661f, 0.9709285f, -29.5331f), new Vector3(-0.15155f, -0.0163215f, -9.51168f), "polySurface68", 0.5f, WindDirection.Right);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(-19.80889f, 7.177622f, -9.722043f), new Vector3(23.53567f, -0.07316933f, -1.581564f), "polySurface71", 0.8f, WindDirection.Left);
-		t.addField(f);
-		LevelManager.addLevel(t.getName(), t);
+		field = new Field();
+		field.set(new Vector3(-19.80889f, 7.177622f, -9.722043f), new Vector3(23.53567f, -0.07316933f, -1.581564f), "polySurface71", 0.8f, WindDirection.Left);
+		level.addField(field);
+		LevelManager.addLevel(level.getName(), level);
 
-		t = new Level();
-		t.setName(LEVLEL_RDFQ_STR);
-		t.setUnlockScore(UnlockScoreInScene[3]);
-		t.unlockScoreInTime = UnlockScoreInTime[3];
+		level = new Level();
+		level.setName(LEVLEL_RDFQ_STR);
+		level.setUnlockScore(UnlockScoreInScene[3]);
+		level.unlockScoreInTime = UnlockScoreInTime[3];
 
-		f = new Field();
-		f.set(new Vector3(39.19896f, 0.4766998f, -63.27906f), new Vector3(95.44927f, 1.35f, -47.5103f), "polySurface43", 0.7f, WindDirection.Left);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(39.19896f, 0.4766998f, -63.27906f), new Vector3(95.44927f, 1.35f, -47.5103f), "polySurface43", 0.7f, WindDirection.Left);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(-3.322289f, 1.653228f, -2.721898f), new Vector3(57.98079f, 1.302000f, -6.199276f), "polySurface47", 1f, WindDirection.Left);
-		t.addField(f);
+		field = new Field();
+		field.set(new Vector3(-3.322289f, 1.653228f, -2.721898f), new Vector3(57.98079f, 1.302000f, -6.199276f), "polySurface47", 1f, WindDirection.Left);
+		level.addField(field);
 
-		f = new Field();
-		f.set(new Vector3(94.61932f, 1.390504f, -46.05516f), new Vector3(-3.961906f, 1.61f, -7.078419f), "polySurface37", 1.4f, WindDirection.Right);
-		t.addField(f);
-		LevelManager.addLevel(t.getName(), t);
+		field = new Field();
+		field.set(new Vector3(94.61932f, 1.390504f, -46.05516f), new Vector3(-3.961906f, 1.61f, -7.078419f), "polySurface37", 1.4f, WindDirection.Right);
+		level.addField(field);
+		LevelManager.addLevel(level.getName(), level);
 	}
 }

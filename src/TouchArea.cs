@@ -17,7 +17,7 @@ public class TouchArea
 	/// </summary>
 	private static float MOVE_CAMERA = 400f;
 	private static float FLICK_BALL = 400f;
-	private static Vector2 pauseButtonRect = new Vector2(60, 60);
+	private static Vector2 pauseButtonSize = new Vector2(60, 60);
 
 	public TouchArea()
 	{
@@ -31,8 +31,8 @@ public class TouchArea
 		{
 			if (touch.phase == TouchPhase.Began)
 			{
-				if (touch.position.x > 0f && touch.position.x < pauseButtonRect.x * MyGlobalDefine.screenScale.x
-					&& touch.position.y > 0f && touch.position.y < pauseButtonRect.y * MyGlobalDefine.screenScale.y)
+				if (touch.position.x > 0f && touch.position.x < pauseButtonSize.x * MyGlobalDefine.screenScale.x
+					&& touch.position.y > 0f && touch.position.y < pauseButtonSize.y * MyGlobalDefine.screenScale.y)
 				{
 					currentAera = AERA_BUTTON_PAUSE;
 					return;
@@ -62,8 +62,8 @@ public class TouchArea
 				{
 					currentAera = AERA_MOVE_CAMERA;
 				}
-				else if (Input.mousePosition.y > pauseButtonRect.y * MyGlobalDefine.screenScale.y
-					|| Input.mousePosition.x > pauseButtonRect.x * MyGlobalDefine.screenScale.x)
+				else if (Input.mousePosition.y > pauseButtonSize.y * MyGlobalDefine.screenScale.y
+					|| Input.mousePosition.x > pauseButtonSize.x * MyGlobalDefine.screenScale.x)
 				{
 					currentAera = AERA_FLICK;
 				}

@@ -99,11 +99,11 @@ public class UIPlaying : MonoBehaviour {
 			countTimeFloat -= Time.deltaTime / (GlobalDefine.TIME_SCALE != 0f ? GlobalDefine.TIME_SCALE : 1f);
 			// Rounded rather than truncated: 59.6 shows 60, so the display changes halfway through
 			// each second.
-			int i = Mathf.RoundToInt(countTimeFloat);
+			int roundedTime = Mathf.RoundToInt(countTimeFloat);
 			// Redraws the number images only when the shown second changes, not every frame.
-			if (countTime != i)
+			if (countTime != roundedTime)
 			{
-				countTime = i;
+				countTime = roundedTime;
 				counterNumber.show(countTime);
 			}
 		}
@@ -227,9 +227,9 @@ public class UIPlaying : MonoBehaviour {
 		flickTimes = times;
 	}
 	
-	public void setScore(int n)
+	public void setScore(int score)
 	{
-		totalScore = n;
+		totalScore = score;
 		scoreNumber.show(totalScore);
 	}
 

@@ -73,10 +73,10 @@ public class UIResult : MonoBehaviour {
 		if (facebookButton.isClick)
 		{
 			facebookButton.isClick = false;
-			string m = GameMode.getMode() == (int) GameMode.MODE.CAREER ? "Career" : "Time Attack";
+			string modeName = GameMode.getMode() == (int) GameMode.MODE.CAREER ? "Career" : "Time Attack";
 			// Calls a Java method by name on the activity, passing the mode label and round score;
 			// the name must match the Java side.
-			currentActivity.Call( "internalShareFacebook",  m, userScore.getRoundScore() );
+			currentActivity.Call( "internalShareFacebook",  modeName, userScore.getRoundScore() );
 		}
 		
 		// 播放分数动画

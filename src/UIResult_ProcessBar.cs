@@ -68,9 +68,9 @@ public class UIResult_ProcessBar : MonoBehaviour {
 			isFirstShow = true;
 		}
 		
-		bool criterion = false;
+		bool passedBeforeRound = false;
 		
-		bool criterion2 = false;
+		bool passedNow = false;
 		
 		int curScore = LevelManager.getCurrentLevel().getTotalScore(GameMode.getMode());
 		int unlockScore = LevelManager.getCurrentLevel().getUnlockScore();
@@ -112,15 +112,15 @@ public class UIResult_ProcessBar : MonoBehaviour {
 		// is skipped.
 		if (curScore - roundScore > unlockScore)
 		{
-			criterion = true;
+			passedBeforeRound = true;
 		}
 		
 		if (curScore > unlockScore)
 		{
-			criterion2 = true;
+			passedNow = true;
 		}
 		
-		if (criterion || criterion2)
+		if (passedBeforeRound || passedNow)
 		{
 			nextButton.setEnable(true);
 		}
@@ -129,7 +129,7 @@ public class UIResult_ProcessBar : MonoBehaviour {
 			nextButton.setEnable(false);
 		}
 		
-		if (criterion)
+		if (passedBeforeRound)
 		{
 			return ;
 		}

@@ -119,29 +119,29 @@ public class UIUtil {
 	private static string addCommaToString(string source)
 	{
 		
-		string result = string.Empty;
+		string reversed = string.Empty;
 		int j = 0;
 
 		for (int i = source.Length - 1; i >= 0; i--)
 		{
 			j ++;
-			result += source[i];
+			reversed += source[i];
 			if (j == 3)
 			{
 				j = 0;
 				if (i-1 >= 0 && source[i-1] != '+')
 				{
-					result += ',';
+					reversed += ',';
 				}
 			}
 		}
 		
-		string resultstr = string.Empty;
-		for (int k = result.Length-1; k >= 0; k--)
+		string result = string.Empty;
+		for (int k = reversed.Length-1; k >= 0; k--)
 		{
-			resultstr += result[k];
+			result += reversed[k];
 		}
 		
-		return resultstr;
+		return result;
 	}
 }
