@@ -36,30 +36,30 @@ public class GameDataTests
 		Prefs.Fresh();
 		for (int score = 100; score <= 1200; score += 100)
 		{
-			Assert.True(GameData.insertScores(1, 5, score));
+			Assert.True(GameData.insertScores(GameMode.MODE_CHALLENGE, GameLevel.GAME_LEVEL_SCENE_2, score));
 		}
-		Assert.False(GameData.insertScores(1, 5, 200));
-		Assert.True(GameData.insertScores(1, 5, 650));
-		Assert.False(GameData.insertScores(1, 8, 5000));
-		Assert.False(GameData.insertScores(1, 3, 5000));
+		Assert.False(GameData.insertScores(GameMode.MODE_CHALLENGE, GameLevel.GAME_LEVEL_SCENE_2, 200));
+		Assert.True(GameData.insertScores(GameMode.MODE_CHALLENGE, GameLevel.GAME_LEVEL_SCENE_2, 650));
+		Assert.False(GameData.insertScores(GameMode.MODE_CHALLENGE, 8, 5000));
+		Assert.False(GameData.insertScores(GameMode.MODE_CHALLENGE, 3, 5000));
 
 		int[] expected = { 1200, 1100, 1000, 900, 800, 700, 650, 600, 500, 400 };
 		for (int k = 0; k < expected.Length; k++)
 		{
-			Assert.Equal(expected[k], GameData.getScore(1, 5, k));
+			Assert.Equal(expected[k], GameData.getScore(GameMode.MODE_CHALLENGE, GameLevel.GAME_LEVEL_SCENE_2, k));
 		}
-		Assert.Equal(0, GameData.getScore(0, 5, 0));
-		Assert.Equal(0, GameData.getScore(1, 4, 0));
+		Assert.Equal(0, GameData.getScore(GameMode.MODE_CAREER, GameLevel.GAME_LEVEL_SCENE_2, 0));
+		Assert.Equal(0, GameData.getScore(GameMode.MODE_CHALLENGE, GameLevel.GAME_LEVEL_SCENE_1, 0));
 
 		GameData.saveScore();
 		GameData.saveData();
 		Prefs.Reload();
-		Assert.Equal(650, GameData.getScore(1, 5, 6));
+		Assert.Equal(650, GameData.getScore(GameMode.MODE_CHALLENGE, GameLevel.GAME_LEVEL_SCENE_2, 6));
 
 		// Saving everything saves the scores too.
-		GameData.insertScores(0, 6, 777);
+		GameData.insertScores(GameMode.MODE_CAREER, GameLevel.GAME_LEVEL_SCENE_3, 777);
 		GameData.saveAllDate();
 		Prefs.Reload();
-		Assert.Equal(777, GameData.getScore(0, 6, 0));
+		Assert.Equal(777, GameData.getScore(GameMode.MODE_CAREER, GameLevel.GAME_LEVEL_SCENE_3, 0));
 	}
 }

@@ -9,7 +9,7 @@ public class LevelTests
 		Level[] levels = LevelManager.getAllLevels();
 		Assert.Equal(new[] { "Scene_01_TYFQ", "Scene_04_BFZY", "Scene_02_GKSM", "Scene_03_RDFQ" }, System.Array.ConvertAll(levels, l => l.getName()));
 		Assert.Equal(new[] { 40000, 120000, 240000, 360000 }, System.Array.ConvertAll(levels, l => l.getUnlockScore()));
-		Assert.Equal(4 + 1, SceneData.getLevelIndexByName(levels[1].getName()));
+		Assert.Equal(GameLevel.GAME_LEVEL_SCENE_2, SceneData.getLevelIndexByName(levels[1].getName()));
 
 		Assert.True(LevelManager.setCurrentLevel("Scene_04_BFZY"));
 		Assert.Equal("Scene_01_TYFQ", LevelManager.getLastLevel().getName());
@@ -43,7 +43,7 @@ public class LevelTests
 		level.setHighScore(9000, GameMode.MODE_CAREER);
 		level.setHighScore(3000, GameMode.MODE_CAREER);
 		Assert.Equal(9000, level.getHighScore(GameMode.MODE_CAREER));
-		Assert.Equal(3000, GameData.getScore(0, 4, 1));
+		Assert.Equal(3000, GameData.getScore(GameMode.MODE_CAREER, GameLevel.GAME_LEVEL_SCENE_1, 1));
 		GameData.saveData();
 
 		Prefs.Reload();

@@ -62,7 +62,7 @@ public class MenuTests
 		host.Start();
 		host.Tap(240, 520);
 		host.Wait(1.2f);
-		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(GameLevel.GAME_LEVEL_START, Application.loadedLevel);
 
 		// Centre of the button, the scene it opens, the mode it sets (-1: none).
 		int[][] buttons = { new[] { 240, 520, 1, 0 }, new[] { 240, 420, 1, 1 }, new[] { 240, 320, 2, -1 }, new[] { 240, 160, 3, -1 }, new[] { 385, 160, 4, 0 } };
@@ -115,12 +115,12 @@ public class MenuTests
 		host.Tap(390, 55);
 		Assert.True(Get("sceneLock").animation.IsPlaying("Lock_shake"));
 		host.Wait(1.2f);
-		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(GameLevel.GAME_LEVEL_NEW_GAME, Application.loadedLevel);
 
 		host.Drag(100, 450, 400, 450, 0.2f);
 		host.Tap(390, 55);
 		host.Wait(1.1f);
-		Assert.Equal(4 + 1, Application.loadedLevel);
+		Assert.Equal(GameLevel.GAME_LEVEL_SCENE_2, Application.loadedLevel);
 
 		host = StageSelect(GameMode.MODE_CAREER);
 		// A quick swipe, released before a move switched the course, goes the way it was swiped.
@@ -130,7 +130,7 @@ public class MenuTests
 		Assert.Equal("TT_Title_Number[0]", Get("title_number").guiTexture.texture.name);
 		host.Tap(90, 55);
 		host.Wait(1.1f);
-		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(GameLevel.GAME_LEVEL_START, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -154,7 +154,7 @@ public class MenuTests
 			Assert.Equal("", texts[1]);
 			host.KeyBack();
 			host.Wait(1.1f);
-			Assert.Equal(0, Application.loadedLevel);
+			Assert.Equal(GameLevel.GAME_LEVEL_START, Application.loadedLevel);
 		}
 	}
 
@@ -195,7 +195,7 @@ public class MenuTests
 		Prefs.Reload();
 		Assert.True(GameData.isMusicing);
 		host.Tap(90, 55);
-		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(GameLevel.GAME_LEVEL_START, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -236,7 +236,7 @@ public class MenuTests
 
 		Back(host);
 		Back(host);
-		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(GameLevel.GAME_LEVEL_START, Application.loadedLevel);
 	}
 
 	[Fact]
